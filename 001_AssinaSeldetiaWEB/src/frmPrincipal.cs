@@ -1,0 +1,1374 @@
+namespace AssinaSeldetiaWEB
+{
+	 using System;
+     using System.Collections.Generic;
+     using System.ComponentModel;
+     using System.Drawing;
+     using System.IO;
+     using System.Resources;
+     using System.Windows.Forms;
+     using AssinaSeldetiaWEBCore;
+     using AssinaSeldetiaWEBCore.DAO;
+     using AssinaSeldetiaWEBCore.Services;
+     using AssinaSeldetiaWEBCore.Util;
+
+     using SBWinCertStorage;
+     using SBX509;
+
+
+	public class frmPrincipal : System.Windows.Forms.Form
+	{
+	    
+         private SBWinCertStorage.TElWinCertStorage SystemStore = new SBWinCertStorage.TElWinCertStorage();
+         private string CertificadoPFX = "";
+         private string PassCert = "";
+
+        private AssinaSeldetiaWEBCore.DAO.LoginInfo _loginAtivo;
+        internal AssinaSeldetiaWEBCore.DAO.LoginInfo LoginAtivo
+        {
+            get
+            {
+                return _loginAtivo;
+            }
+        }
+
+        internal void SetaLoginAtivo(AssinaSeldetiaWEBCore.DAO.LoginInfo login)
+        {
+            _loginAtivo = login;
+        }
+
+        private static frmPrincipal _instance;
+        private System.ComponentModel.BackgroundWorker bw = new System.ComponentModel.BackgroundWorker();
+        private System.ComponentModel.BackgroundWorker bwSignAndUpload = new System.ComponentModel.BackgroundWorker();
+        private System.ComponentModel.BackgroundWorker bwDownloadToSign = new System.ComponentModel.BackgroundWorker();
+        private System.ComponentModel.IContainer components;
+        private frmWait waitForm;
+        private frmAssinaDocumentos waitFormAssina;
+        private frmAssinaDocumentos waitFormDownload;
+        private System.Windows.Forms.MainMenu menuPrincipal;
+        private System.Windows.Forms.MenuItem menuSistema;
+        private System.Windows.Forms.MenuItem menuAjuda;
+        public Label lblNumDocs;
+        private System.Windows.Forms.MenuItem menuAlterarSenha;
+        private System.Windows.Forms.MenuItem menuFechar;
+        private System.Windows.Forms.MenuItem menuVisualizar;
+        private System.Windows.Forms.MenuItem menuCadastrar;
+        private System.Windows.Forms.MenuItem menuSeparator2;
+        private System.Windows.Forms.MenuItem menuSeparator6;
+        private System.Windows.Forms.MenuItem menuVerAtualizacao;
+        private System.Windows.Forms.MenuItem menuAjudaOnLine;
+        private System.Windows.Forms.MenuItem menuManual;
+        private System.Windows.Forms.MenuItem menuSobre;
+        private System.Windows.Forms.ToolTip ToolTip1;
+        public ListViewColumnSorter lvwColumnSorter;
+        public bool bFistTime;
+        internal System.Windows.Forms.ImageList ImageList1;
+        private ContextMenu cmLogErro;
+        private MenuItem mItemExcluirLogErro;
+        private ToolBar toolBarPrincipal;
+        private ToolBarButton toolBarSeparator1;
+        private ToolBarButton toolBarSeparator2;
+        private ToolBarButton toolBarButton3;
+        public ToolBarButton toolBarButton4;
+        public System.Windows.Forms.ListView listView1;
+        /// <summary>
+        /// The list starts filtered to the current month until the filter dialog changes the range.
+        /// </summary>
+        private DateTime dtFim = SuporteData.GetEndOfCurrentMonth(); 
+        private DateTime dtInicio = SuporteData.GetStartOfCurrentMonth();
+        private string CodigoDocumento = string.Empty;
+        private ToolBarButton toolBarButton10;
+        private MenuItem menuItem1;
+        private MenuItem menuUltimaExecucao;
+        private MenuItem menuDocumentosTransacionados;
+        private MenuItem menuErros;
+        private MenuItem menuItem2;
+        private MenuItem menuItem3;
+        /// <summary>
+        /// One shared form instance. The workers and CloseForm reach the form through it.
+        /// </summary>
+        public static frmPrincipal GetInstance()
+        {
+            if (_instance == null)
+            {
+                _instance = new frmPrincipal();
+            }
+            return _instance;
+        }
+
+        public frmPrincipal()
+        {
+			// Required for Windows Form Designer support
+           
+			InitializeComponent();
+
+            bwSignAndUpload.WorkerSupportsCancellation = true;
+            bwSignAndUpload.DoWork += new DoWorkEventHandler(this.bwSignAndUpload_DoWork);
+            bwSignAndUpload.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.bwSignAndUpload_RunWorkerCompleted);
+
+            bw.WorkerSupportsCancellation = true;
+            bw.DoWork += new DoWorkEventHandler(bw_DoWork);
+            bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
+
+            bwDownloadToSign.WorkerSupportsCancellation = true;
+            bwDownloadToSign.DoWork += new DoWorkEventHandler(this.bwDownloadToSign_DoWork);
+            bwDownloadToSign.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.bwDownloadToSign_RunWorkerCompleted);
+
+            SBUtils.__Global.SetLicenseKey("YOUR_SECUREBLACKBOX_LICENSE_KEY");
+
+            ColunasListView.GetColunas(listView1);
+            // Create an instance of a ListView column sorter and assign it 
+            // to the ListView control.
+            lvwColumnSorter = new ListViewColumnSorter();
+            // The sorter must be attached before items are sorted on a column click.
+            this.listView1.ListViewItemSorter = lvwColumnSorter;
+
+		}
+
+        private void menuIncluirCliente_Click(object sender, System.EventArgs e)
+        {
+            AssinaDocumentos();
+        }
+
+        private void menuFechar_Click(object sender, System.EventArgs e)
+        {
+            CloseForm();
+        }
+
+        private void CloseForm()
+        {
+            frmPrincipal.GetInstance().Close();
+        }
+	
+		private void FormPrincipal_Load(object sender, System.EventArgs e)
+		{              
+            ListarDocumentos();
+		}
+
+        #region "Private Methods"
+        private void VerificaConfiguração()
+        {
+            ConfigInfo cinfo = new ConfigInfo();
+            cinfo = Config.GetConfig(LoginAtivo.Id);
+
+            // With no saved configuration the user must configure first. Nothing else in this
+            // check runs.
+            if (cinfo == null)
+            {
+                ConfiguraSistema();
+                return;
+            }
+        }
+
+
+         #endregion
+
+
+        #region "Private Methods"
+
+        private void MostraTituloJanela()
+        {
+            this.Text = "Assina SeldeTia Web - " + LoginAtivo.Nome;
+        }
+        #endregion
+
+        private void toolBarPrincipal_ButtonClick_1(object sender, ToolBarButtonClickEventArgs e)
+        {
+
+            if (e.Button == toolBarButton3)
+            {
+                ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela.Erros);
+            }
+            if (e.Button == toolBarButton1)
+            {
+                ExibirLogDeExecucao();
+            }
+            if (e.Button == toolBarButton2)
+            {
+                ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela.Assinados);
+            }
+            if (e.Button == toolBarButton4)
+            {
+                AbreFiltro();
+            }
+            if (e.Button == toolBarButton5)
+            {
+                ConfiguraSistema();
+            }
+            if (e.Button == toolBarButton8)
+            {
+                AssinaDocumentos();
+            }
+            if (e.Button == toolBarButton6)
+            {
+                BaixarDocumentos();
+            }
+            if (e.Button == toolBarButton10)
+            {
+                CloseForm();
+            }
+            if (e.Button == toolBarButton7)
+            {
+                ExcluirArquivo();
+            }
+        }
+
+        private void ExcluirArquivo()
+        {
+            if (TotalItensMarcados() == 0)
+            {
+                MessageBox.Show("Nenhum documento foi selecionado para Exclusão!", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+
+            }
+            if (MessageBox.Show("Os documentos selecionados serão excluidos confirma ?", "Atenção", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.OK)
+            {
+                foreach (ListViewItem item in listView1.Items)
+                {
+                    if (item.Checked)
+                    {
+                        // A downloaded document lives at the temp dir plus its code plus ".PDF".
+                        // Deleting, counting, opening and signing all rely on this name.
+                        File.Delete(Configuracoes.GetPathTempdir() + item.SubItems[2].Text + ".PDF");
+                    }
+                }
+                ListarDocumentos();
+                MessageBox.Show("Documento excluido com Sucesso!", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        private void AbreFiltro()
+        {
+            frmFiltroDocumento ffiltro = new frmFiltroDocumento();
+            if (ffiltro.ShowDialog() == DialogResult.OK)
+            {                
+                // The new range and code apply only when the filter dialog returns OK.
+                dtInicio = ffiltro.DataInicio;
+                dtFim = ffiltro.DataFim;
+                CodigoDocumento = ffiltro.CodigoDocumento;
+                ListarDocumentos();
+            }
+
+        }
+
+        private void ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela tipo)
+        {
+            frmAbrirLog falog = new frmAbrirLog();
+            falog.TipoJanela = tipo;
+            falog.ShowDialog();
+        }
+
+        private void ListarDocumentos()
+        {
+            // If no configuration exists, the configuration dialog opens before the list is
+            // loaded.
+            VerificaConfiguração();
+
+            listView1.CheckBoxes = true;
+
+            ColunasListView.GetColunas(listView1);
+
+            lvwColumnSorter = new ListViewColumnSorter();
+            listView1.ListViewItemSorter = lvwColumnSorter;
+
+
+            MostraTituloJanela();
+            frmFiltroDocumento ffiltro = new frmFiltroDocumento();
+            CarregaArquivos();
+            // The delete button depends on the number of PDFs in the temp dir, not on the rows
+            // shown.
+            if (TotalItensBaixados() == 0)
+            {
+                toolBarButton7.Enabled = false;
+
+            }
+            else
+            {
+                toolBarButton7.Enabled = true;
+            }
+        }
+
+        private void BaixarDocumentos()
+        {
+            try
+            {
+                // The user is authenticated again before each download, and the active login may
+                // be replaced through the ref.
+                if (!Login.AutenticaUsuario(ref _loginAtivo))
+                {
+                    return;
+                }
+
+                if (TotalItensMarcados() == 0)
+                {
+                    MessageBox.Show("Nenhum documento foi selecionado!", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                waitFormDownload = new frmAssinaDocumentos();
+                waitFormDownload.lblProcessName.Text = "Aguarde...";
+                waitFormDownload.ListaDocumentos = listView1;
+                // The worker starts before ShowDialog because ShowDialog blocks until
+                // RunWorkerCompleted closes the dialog.
+                bwDownloadToSign.RunWorkerAsync(waitFormDownload);
+                waitFormDownload.ShowDialog();
+               
+
+
+                return;
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            finally
+            {
+                // The list is rebuilt in finally, so it refreshes even after an early return or an
+                // error.
+                ListarDocumentos();
+            }
+        }
+
+        private int TotalItensBaixados()
+        {
+            DirectoryInfo dInfo = new DirectoryInfo(Configuracoes.GetPathTempdir());
+
+            return dInfo.GetFiles("*.PDF").Length;
+        }
+
+        private int TotalItensMarcadosEBaixados()
+        {
+            int iTotal = 0;
+
+            foreach (ListViewItem lDocs in listView1.Items)
+            {
+                if (lDocs.Checked)
+                {
+                    if (File.Exists(Configuracoes.GetPathTempdir() + lDocs.SubItems[2].Text + ".PDF"))
+                    {
+                        iTotal++;
+                    }
+                }
+            }
+
+            return iTotal;
+        }
+
+        private List<AssinaSeldetiaWEBCore.DAO.DocumentoDTO> GetListaDocumentosToSignAndSend(ListView listView)
+        {
+            List<AssinaSeldetiaWEBCore.DAO.DocumentoDTO> ldoc = new List<AssinaSeldetiaWEBCore.DAO.DocumentoDTO>();
+
+            foreach (ListViewItem item in listView.Items)
+            {
+                if (item.Checked)
+                {
+                    // Only rows whose sixth column reads "OK!" have a downloaded PDF, so any other
+                    // checked row is left out of signing and upload.
+                    if (item.SubItems[5].Text.ToString() == "OK!")
+                    {
+                        AssinaSeldetiaWEBCore.DAO.DocumentoDTO dt = new AssinaSeldetiaWEBCore.DAO.DocumentoDTO();
+                        // Rows are read by position: 1 service code, 2 document code, 3 title, 4
+                        // inclusion date, 5 status. Reordering the columns built by
+                        // ColunasListView changes what lands in each field.
+                        dt.Cliente = this._loginAtivo.Chave;
+                        dt.CodigoDocumento = item.SubItems[2].Text.ToString();
+                        dt.DataInclusao = Conversor.ConverterParaData(item.SubItems[4].Text.ToString());                        
+                        dt.CodigoServico = item.SubItems[1].Text.ToString();
+                        // The row Tag holds the document id as text and must parse as a long, or
+                        // the whole batch fails.
+                        dt.IdDocumento = long.Parse(item.Tag.ToString());
+                        dt.Titulo = item.SubItems[3].Text.ToString();
+                        
+                        ldoc.Add(dt);
+                    }
+                }
+            }
+            return ldoc;
+        }
+
+        private void bwDownloadToSign_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                // The wait dialog passed as the argument supplies the labels and progress bar the
+                // worker updates.
+                frmAssinaDocumentos screen = ((frmAssinaDocumentos)e.Argument);
+                screen.lblStatus.Text = "Recebendo documentos";
+
+               
+                // Workers read the login through the singleton, so they see whatever login is
+                // active when they run.
+                AssinaSeldetiaWEBCore.DAO.ConfigInfo cfg = Config.GetConfig(frmPrincipal.GetInstance().LoginAtivo.Id);
+                AssinaSeldetiaWEBCore.DAO.LoginInfo iLogin = frmPrincipal.GetInstance().LoginAtivo;
+
+                BuscarLaudos BuscarLaudos = new BuscarLaudos();
+                BuscarLaudos.lvwItems = frmPrincipal.GetInstance().listView1;
+                BuscarLaudos.LoginAtivo = iLogin;
+                BuscarLaudos.LabelStatus = screen.lblStatus;
+                BuscarLaudos.ProgressStatus = screen.ProgressBarDoWork;
+                BuscarLaudos.Execute();
+
+
+            }
+            catch (Exception ex)
+            {
+                bwDownloadToSign.CancelAsync();
+                waitFormDownload.Close();
+                MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void bwDownloadToSign_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            waitFormDownload.Close();
+            ExibirLogDeExecucao();
+        }
+
+        private void AssinaDocumentos()
+        {
+            try
+            {
+
+                AssinaSeldetiaWEBCore.ServicoWS ws = new AssinaSeldetiaWEBCore.ServicoWS();
+                // The active login is checked again before signing, in the same way as for
+                // downloads.
+                if (!Login.AutenticaUsuario(ref _loginAtivo))
+                {
+                    return;
+                }
+
+                // At least one row must be both checked and present on disk, or nothing is signed.
+                if (TotalItensMarcadosEBaixados() == 0)
+                {
+                    MessageBox.Show("Nenhum documento foi marcado ou pronto para Assinar e Enviar!", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                TElX509Certificate xCert = new TElX509Certificate();
+
+                ConfigInfo cinfo = new ConfigInfo();
+                cinfo = Config.GetConfig(this._loginAtivo.Id);
+
+                if (cinfo == null)
+                {
+                    ConfiguraSistema();
+                    return;
+                }
+
+                // With SelecionaCertificado the user picks a certificate, or a PFX and its
+                // password, for each run. Otherwise the configured certificate is loaded.
+                if (cinfo.SelecionaCertificado)
+                {
+                    frmAssinaLaudo dlgSelecionaCertificado = new frmAssinaLaudo();
+                    dlgSelecionaCertificado.ShowDialog();
+                    dlgSelecionaCertificado.Dispose();
+                    if (dlgSelecionaCertificado.DialogResult == DialogResult.OK)
+                    {
+                        xCert = dlgSelecionaCertificado.GetFCertificate;
+                        CertificadoPFX = dlgSelecionaCertificado.CertificadoPFX;
+                        PassCert = dlgSelecionaCertificado.SenhaCertificadoPFX;
+                    }
+                    else { return; }
+                }
+                else
+                {
+                    // The PFX path is checked before the password prompt, so a missing file never
+                    // asks for a password.
+                    if ((cinfo.TipoCertificado == "PFX") && (!System.IO.File.Exists(cinfo.NomeCertificado)))
+                    {
+                        MessageBox.Show("Certificado não encontrado!", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+
+                    try
+                    {
+                        xCert = CarregaCertificadoPreSelecionado(cinfo.TipoCertificado, cinfo.NomeCertificado);
+                    }
+                    catch (System.Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
+                }
+
+                string vstrError = "";
+                string vstrUsername = frmPrincipal.GetInstance().LoginAtivo.Cripto;
+                // A store lookup that finds no match returns an empty certificate. Its missing
+                // common name stops the flow here.
+                if (xCert.SubjectName.CommonName == null)
+                {
+                    throw new System.Exception("Não foi possivel ler os dados do Certificado");
+                }
+                else
+                {
+
+                    // The service must accept the certificate's common name as a signer for this
+                    // client before any document is signed. A refusal is raised and shown by the
+                    // catch below.
+                    if (!ws.GetInstance(cinfo.Id).ValidaAssinanteDoCliente(vstrUsername, xCert.SubjectName.CommonName, ref vstrError))
+                    {
+                        throw new System.Exception(Configuracoes.trataErro(vstrError));
+                    }
+
+                }
+
+
+
+                waitFormAssina = new frmAssinaDocumentos();
+                waitFormAssina.lblProcessName.Text = "Aguarde...";
+                waitFormAssina.ListaDocumentos = listView1;
+                waitFormAssina.Certificado = xCert;   
+                waitFormAssina.CertificadoPFX =CertificadoPFX;
+                waitFormAssina.SenhaCertificadoPFX =PassCert;
+                bwSignAndUpload.RunWorkerAsync(waitFormAssina);
+                waitFormAssina.ShowDialog();
+                
+                return;
+
+
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            finally
+            {
+                ListarDocumentos();
+            }
+        }
+
+        private void bwSignAndUpload_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                List<DocumentoDTO> ldoc = new List<DocumentoDTO>();
+
+                frmAssinaDocumentos screen = ((frmAssinaDocumentos)e.Argument);                
+                screen.lblStatus.Text = "Assinando documento";
+
+                AssinaSeldetiaWEBCore.DAO.ConfigInfo cfg;
+                cfg = AssinaSeldetiaWEBCore.DAO.Config.GetConfig(frmPrincipal.GetInstance().LoginAtivo.Id);
+                AssinaSeldetiaWEBCore.DAO.LoginInfo iLogin = frmPrincipal.GetInstance().LoginAtivo;
+               
+                ldoc = GetListaDocumentosToSignAndSend(screen.ListaDocumentos);
+               
+
+                // An empty list raises an error, which the catch shows as a message instead of
+                // uploading nothing.
+                if (ldoc.Count == 0)
+                {
+                    throw new Exception("Nenhum documento foi convertido!");
+                }
+
+
+
+                AssinaPDF_PAdES assinaPdf = new AssinaPDF_PAdES();
+                assinaPdf.LoginAtivo = iLogin;
+                assinaPdf.ConfigInfo = cfg;
+                assinaPdf.Certificado = screen.Certificado;
+                assinaPdf.SenhaCertificadoPDF = screen.SenhaCertificadoPFX;
+                assinaPdf.LabelStatus = screen.lblStatus;
+                assinaPdf.ProgressStatus = screen.ProgressBarDoWork;
+                assinaPdf.ListaDocumentoDTO = ldoc;
+                // Signing runs before upload, and both use the same list. EnviarLaudos sends only
+                // what was selected here.
+                assinaPdf.Execute();
+
+
+                EnviarLaudos envLaudos = new EnviarLaudos();
+                envLaudos.LoginAtivo = iLogin;                
+                envLaudos.LabelStatus = screen.lblStatus;
+                envLaudos.ProgressStatus = screen.ProgressBarDoWork;
+                envLaudos.ListaDocumentos = ldoc;
+                envLaudos.Execute();
+
+            }
+            catch (Exception ex)
+            {
+                // Errors inside the worker are shown from here. RunWorkerCompleted still closes
+                // the wait dialog and opens the execution log.
+                bwSignAndUpload.CancelAsync();
+                MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void bwSignAndUpload_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            waitFormAssina.Close();
+       
+            ExibirLogDeExecucao();
+        }
+
+        private TElX509Certificate CarregaCertificadoPreSelecionado(string tipoCert, string nomeCert)
+        {
+            RefreshSystemCertificateList();
+
+            TElX509Certificate xCerta = new TElX509Certificate();
+
+            if (tipoCert == "PFX")
+            {
+                // Cancelling the password dialog aborts loading with an exception, not an empty
+                // certificate.
+                frmRequestPassword dlgRequestPassword = new frmRequestPassword();
+                dlgRequestPassword.ShowDialog();
+                if (dlgRequestPassword.DialogResult == DialogResult.Cancel)
+                {
+                    throw new System.Exception("A senha do certificado não foi informada!");
+                }
+                PassCert = dlgRequestPassword.tbInput.Text;
+                dlgRequestPassword.Dispose();
+
+                System.IO.FileStream vstrmBuffer = new System.IO.FileStream(nomeCert, System.IO.FileMode.Open);
+                try
+                {
+                    int vlngBuffer = TElX509Certificate.DetectCertFileFormat(vstrmBuffer);
+                    // Format detection reads from the stream, so it is rewound before the loader
+                    // reads it again from the start.
+                    vstrmBuffer.Position = 0;
+                    switch (vlngBuffer)
+                    {
+                        // The detected format picks the loader: 1 loads without a password, 2 as
+                        // PEM and 3 as PFX, both with the typed password. Any other value is
+                        // rejected.
+                        case 1:
+                            xCerta.LoadFromStream(vstrmBuffer, 0);
+                            break;
+                        case 2:
+                            xCerta.LoadFromStreamPEM(vstrmBuffer, PassCert, 0);
+                            break;
+                        case 3:
+                            xCerta.LoadFromStreamPFX(vstrmBuffer, PassCert, 0);
+                            break;
+                        default:
+                            throw new System.Exception("Não foi possivel carregar o certificado");
+                    }
+                }
+                catch (System.Exception ex)
+                {
+                    // Only the message survives the rethrow. The caller shows it and cancels
+                    // signing.
+                    throw new System.Exception(ex.Message);
+                }
+                finally
+                {
+                    vstrmBuffer.Close();
+                }
+            }
+            else
+            {
+                // The first certificate in the personal store whose common name equals the
+                // configured name is used. Later duplicates are ignored.
+                for (int i = 0; (i < this.SystemStore.Count); i++)
+                {
+                    if (this.SystemStore.get_Certificates(i).SubjectName.CommonName == nomeCert)
+                    {
+                        xCerta = this.SystemStore.get_Certificates(i);
+                        break;
+                    }
+                }
+            }
+            return xCerta;
+        }
+
+
+        private void RefreshSystemCertificateList()
+        {
+            // BeginUpdate and EndUpdate group the clear and add into one refresh. After this only
+            // the "MY" store is listed.
+            SystemStore.SystemStores.BeginUpdate();
+            try
+            {
+                this.SystemStore.SystemStores.Clear();
+                SystemStore.SystemStores.Add("MY");
+            }
+            finally
+            {
+                this.SystemStore.SystemStores.EndUpdate();
+            }
+        }
+
+        private void ExibirLogDeExecucao()
+        {
+            frmLogExecucao flogExecucao = new frmLogExecucao();
+            flogExecucao.ShowDialog();                     
+        }
+
+        public void CarregaArquivos()
+        {
+            waitForm = new frmWait();
+            waitForm.lblStatus.Text = "Carregando arquivos... Aguarde.";
+            // The status label is passed to the worker so CarregaArquivos can report progress on
+            // the wait dialog.
+            bw.RunWorkerAsync(waitForm.lblStatus);
+            waitForm.ShowDialog();
+        }
+
+        private void bw_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                // The current date range and document code are captured when the worker starts.
+                CarregaArquivos CarregaArquivos = new CarregaArquivos(LoginAtivo, listView1, lblNumDocs, (Label)e.Argument, dtInicio, dtFim, CodigoDocumento);
+                CarregaArquivos.Execute();
+            }
+            catch 
+            {
+                // Any load error just closes the wait dialog. The list keeps whatever was filled
+                // before the failure.
+                bw.CancelAsync();
+                waitForm.Close();
+            }
+
+        }
+
+        private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            waitForm.Close();
+        }
+
+        public void PreparaLViewlog(frmAbrirLog.tipoJanela tipolog)
+        {
+            listView1.Items.Clear();
+            listView1.CheckBoxes = false;
+            ColumnHeader colTipo = new ColumnHeader();
+            colTipo.Text = "";
+            colTipo.Width = 26;
+
+            ColumnHeader colData = new ColumnHeader();
+            colData.Text = "Data";
+            colData.Width = 120;
+
+            ColumnHeader colArquivo = new ColumnHeader();
+            colArquivo.Text = "Arquivo";
+            colArquivo.Width = 420;
+
+            ColumnHeader colCert = new ColumnHeader();
+            colCert.Text = "Certificado";
+            colCert.Width = 420;
+
+            // The error log adds a message column. The Tag set here tells the double-click handler
+            // that a log view is active.
+            if (tipolog == frmAbrirLog.tipoJanela.Erros)
+            {
+                listView1.Tag = "ERRO";
+                ColumnHeader colMsg = new ColumnHeader();
+                colMsg.Text = "Mensagem Erro";
+                colMsg.Width = 400;
+
+                //Remove as colunas existentes 
+                listView1.Columns.Clear();
+
+                //Adiciona as colunas ao listview
+                listView1.Columns.AddRange(new ColumnHeader[] { colTipo, colData, colArquivo, colCert, colMsg });
+                
+            }
+            else
+            {
+                listView1.Tag = "SIGN";
+                //Remove as colunas existentes 
+                listView1.Columns.Clear();
+
+                //Adiciona as colunas ao listview
+                listView1.Columns.AddRange(new ColumnHeader[] { colTipo, colData, colArquivo, colCert });
+            }
+
+            // A fresh sorter drops the sort state left over from the previous column set.
+            lvwColumnSorter = new ListViewColumnSorter();
+            this.listView1.ListViewItemSorter = lvwColumnSorter;
+
+        }
+
+        private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            // The first column is the check-all toggle. Clicking it checks or unchecks every row
+            // instead of sorting.
+            if (e.Column == 0)
+            {
+                MarcaDesmarcaItens();
+                return;
+            }
+
+             if (e.Column == lvwColumnSorter.SortColumn)
+            {
+                // Reverse the current sort direction for this column.
+                if (lvwColumnSorter.Order == SortOrder.Ascending)
+                {
+                    lvwColumnSorter.Order = SortOrder.Descending;
+                }
+                else
+                {
+                    lvwColumnSorter.Order = SortOrder.Ascending;
+                }
+            }
+            else
+            {
+                // Set the column number that is to be sorted; default to ascending.
+                lvwColumnSorter.SortColumn = e.Column;
+                // A newly chosen column starts in the opposite of the current order, not always
+                // ascending.
+                if (lvwColumnSorter.Order == SortOrder.Ascending)
+                {
+                    lvwColumnSorter.Order = SortOrder.Descending;
+                }
+                else
+                {
+                    lvwColumnSorter.Order = SortOrder.Ascending;
+                }
+            }
+
+            // Only a column headed "Data" is compared as dates. Every other column is compared as
+            // text.
+            if (listView1.Columns[e.Column].Text == "Data")
+            {
+                lvwColumnSorter.SortDataType = ListViewColumnSorter.ColumnDataType.LCDate;
+            }
+            else
+            {
+                lvwColumnSorter.SortDataType = ListViewColumnSorter.ColumnDataType.LCString;
+            }
+            // Perform the sort with these new sort options.
+            this.listView1.Sort();
+            
+        }
+
+        private int TotalItensMarcados()
+        {
+            int iTotal = 0;
+
+            foreach (ListViewItem lDocs in listView1.Items)
+            {
+                if (lDocs.Checked)
+                    iTotal++;
+            }
+            return iTotal;
+        }
+
+        private void menuAlterarSenha_Click(object sender, EventArgs e)
+        {
+            frmNovaSenha fAlteraSenha = new frmNovaSenha();
+            fAlteraSenha.ShowDialog();
+        }
+
+        private void menuSobre_Click(object sender, EventArgs e)
+        {
+         frmSobre fSobre = new frmSobre();
+         fSobre.ShowDialog();
+        }
+
+        private void menuAjudaOnLine_Click(object sender, EventArgs e)
+        {
+            System.Diagnostics.Process.Start("http://www.vendor.example/suporteAssinaweb.htm");
+        }
+
+        private void menuManual_Click(object sender, EventArgs e)
+        {
+            System.Diagnostics.Process.Start("http://www.vendor.example/Manuais/assina/Assinaweb.pdf");
+        }
+
+        private void menuVerAtualizacao_Click(object sender, EventArgs e)
+        {
+            // The wait cursor covers the synchronous update check.
+            System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
+
+            VerificaVersao();
+
+            System.Windows.Forms.Cursor.Current = Cursors.Default;
+        }
+
+        private void menuUltimaExecucao_Click(object sender, EventArgs e)
+        {
+            ExibirLogDeExecucao();
+        }
+
+        private void menuDocumentosTransacionados_Click(object sender, EventArgs e)
+        {
+            ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela.Assinados);
+        }
+
+        private void menuErros_Click(object sender, EventArgs e)
+        {
+            ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela.Erros);
+        }
+
+        #region "VERIFICA ATUALIZAÇÂO"
+
+        private void VerificaVersao()
+        {
+            try
+            {
+
+                CommandHandler cmd = new CommandHandler();
+                VerificaAtualizacao VerificaAtualizacao = new VerificaAtualizacao(_loginAtivo.Chave, Configuracoes.PegaVersaoApp());
+                cmd.Run(VerificaAtualizacao);
+
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+            }
+
+        }
+
+        #endregion
+
+        private void menuItem2_Click_1(object sender, EventArgs e)
+        {
+            ConfiguraSistema();
+        }
+
+        private void ConfiguraSistema()
+        {
+            frmConfigura fcfg = new frmConfigura();
+            // Files are reloaded only when the configuration dialog is confirmed.
+            if (fcfg.ShowDialog() == DialogResult.OK)
+            {
+                CarregaArquivos();
+            }
+            fcfg.Dispose();
+        }
+
+        private void MarcaDesmarcaItens()
+        {
+            // The header image index records the toggle state: 0 means all rows were checked, so
+            // the next click unchecks them.
+            if (listView1.Columns[0].ImageIndex == 0)
+            {
+                listView1.Columns[0].ImageIndex = 1;
+                MarcarItens(false);
+                return;
+            }
+
+            listView1.Columns[0].ImageIndex = 0;
+            MarcarItens(true);
+            
+        }
+
+        private void MarcarItens(bool todos)
+        {
+            foreach (ListViewItem lview in listView1.Items)
+            {
+                lview.Checked = todos;
+            }
+        }
+
+        private void listView1_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
+        {
+            // The check-all column keeps its width, so its header icon stays fully visible.
+            if (e.ColumnIndex == 0)
+            {
+                e.Cancel = true;
+                e.NewWidth = listView1.Columns[e.ColumnIndex].Width;
+            }
+
+        }
+
+        private void listView1_MouseDoubleClick(object sender, MouseEventArgs e)
+        {         
+            // An empty Tag marks the document view. The log views set "ERRO" or "SIGN", and
+            // double-click does nothing there.
+            if (listView1.Tag.ToString() == "")
+            {
+                try
+                {
+                    ListViewItem itemexec = listView1.GetItemAt(e.X, e.Y);
+
+                    if (e.Button == MouseButtons.Left)
+                    {
+                        // Only rows marked "OK!" have a local file to open.
+                        if (itemexec.SubItems[5].Text.ToString() == "OK!")
+                        {                            
+                            String vcodigoDocumento = itemexec.SubItems[2].Text.ToString();
+
+                            FileInfo fInfo = new FileInfo(Configuracoes.GetPathTempdir() + vcodigoDocumento + ".PDF");
+
+                            if (fInfo.Exists)
+                            {
+                                System.Diagnostics.Process.Start(fInfo.FullName);
+                            }
+                            else
+                            {
+                                MessageBox.Show("Arquivo " + fInfo.FullName + " não existe !", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            }
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmPrincipal));
+            this.menuPrincipal = new System.Windows.Forms.MainMenu(this.components);
+            this.menuSistema = new System.Windows.Forms.MenuItem();
+            this.menuCadastrar = new System.Windows.Forms.MenuItem();
+            this.menuAlterarSenha = new System.Windows.Forms.MenuItem();
+            this.menuSeparator2 = new System.Windows.Forms.MenuItem();
+            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.menuFechar = new System.Windows.Forms.MenuItem();
+            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuUltimaExecucao = new System.Windows.Forms.MenuItem();
+            this.menuDocumentosTransacionados = new System.Windows.Forms.MenuItem();
+            this.menuErros = new System.Windows.Forms.MenuItem();
+            this.menuAjuda = new System.Windows.Forms.MenuItem();
+            this.menuAjudaOnLine = new System.Windows.Forms.MenuItem();
+            this.menuManual = new System.Windows.Forms.MenuItem();
+            this.menuVerAtualizacao = new System.Windows.Forms.MenuItem();
+            this.menuSeparator6 = new System.Windows.Forms.MenuItem();
+            this.menuSobre = new System.Windows.Forms.MenuItem();
+            this.lblNumDocs = new System.Windows.Forms.Label();
+            this.menuVisualizar = new System.Windows.Forms.MenuItem();
+            this.ImageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.ToolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.cmLogErro = new System.Windows.Forms.ContextMenu();
+            this.mItemExcluirLogErro = new System.Windows.Forms.MenuItem();
+            this.toolBarPrincipal = new System.Windows.Forms.ToolBar();
+            this.toolBarButton1 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton2 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarSeparator1 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton7 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton4 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton5 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarSeparator2 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton6 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton8 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarButton10 = new System.Windows.Forms.ToolBarButton();
+            this.listView1 = new System.Windows.Forms.ListView();
+            this.imageList2 = new System.Windows.Forms.ImageList(this.components);
+            this.SuspendLayout();
+            // 
+            // menuPrincipal
+            // 
+            this.menuPrincipal.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuSistema,
+            this.menuItem1,
+            this.menuAjuda});
+            // 
+            // menuSistema
+            // 
+            this.menuSistema.Index = 0;
+            this.menuSistema.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuCadastrar,
+            this.menuAlterarSenha,
+            this.menuSeparator2,
+            this.menuItem2,
+            this.menuItem3,
+            this.menuFechar});
+            this.menuSistema.Text = "&Sistema";
+            // 
+            // menuCadastrar
+            // 
+            this.menuCadastrar.Index = 0;
+            this.menuCadastrar.Text = "&Assinar Documentos";
+            this.menuCadastrar.Click += new System.EventHandler(this.menuIncluirCliente_Click);
+            // 
+            // menuAlterarSenha
+            // 
+            this.menuAlterarSenha.Index = 1;
+            this.menuAlterarSenha.Text = "&Alterar Senha Login";
+            this.menuAlterarSenha.Click += new System.EventHandler(this.menuAlterarSenha_Click);
+            // 
+            // menuSeparator2
+            // 
+            this.menuSeparator2.Index = 2;
+            this.menuSeparator2.Text = "-";
+            // 
+            // menuItem2
+            // 
+            this.menuItem2.Index = 3;
+            this.menuItem2.Text = "&Configurar";
+            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click_1);
+            // 
+            // menuItem3
+            // 
+            this.menuItem3.Index = 4;
+            this.menuItem3.Text = "-";
+            // 
+            // menuFechar
+            // 
+            this.menuFechar.Index = 5;
+            this.menuFechar.Shortcut = System.Windows.Forms.Shortcut.AltF4;
+            this.menuFechar.Text = "&Fechar";
+            this.menuFechar.Click += new System.EventHandler(this.menuFechar_Click);
+            // 
+            // menuItem1
+            // 
+            this.menuItem1.Index = 1;
+            this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuUltimaExecucao,
+            this.menuDocumentosTransacionados,
+            this.menuErros});
+            this.menuItem1.Text = "&Exibir";
+            // 
+            // menuUltimaExecucao
+            // 
+            this.menuUltimaExecucao.Index = 0;
+            this.menuUltimaExecucao.Text = "Última Execução";
+            this.menuUltimaExecucao.Click += new System.EventHandler(this.menuUltimaExecucao_Click);
+            // 
+            // menuDocumentosTransacionados
+            // 
+            this.menuDocumentosTransacionados.Index = 1;
+            this.menuDocumentosTransacionados.Text = "Relatório Documentos Assinados";
+            this.menuDocumentosTransacionados.Click += new System.EventHandler(this.menuDocumentosTransacionados_Click);
+            // 
+            // menuErros
+            // 
+            this.menuErros.Index = 2;
+            this.menuErros.Text = "Relatório Erros";
+            this.menuErros.Click += new System.EventHandler(this.menuErros_Click);
+            // 
+            // menuAjuda
+            // 
+            this.menuAjuda.Index = 2;
+            this.menuAjuda.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuAjudaOnLine,
+            this.menuManual,
+            this.menuVerAtualizacao,
+            this.menuSeparator6,
+            this.menuSobre});
+            this.menuAjuda.Text = "&Ajuda";
+            // 
+            // menuAjudaOnLine
+            // 
+            this.menuAjudaOnLine.Index = 0;
+            this.menuAjudaOnLine.Text = "Ajuda On-Line";
+            this.menuAjudaOnLine.Click += new System.EventHandler(this.menuAjudaOnLine_Click);
+            // 
+            // menuManual
+            // 
+            this.menuManual.Index = 1;
+            this.menuManual.Text = "Manual";
+            this.menuManual.Click += new System.EventHandler(this.menuManual_Click);
+            // 
+            // menuVerAtualizacao
+            // 
+            this.menuVerAtualizacao.Index = 2;
+            this.menuVerAtualizacao.Text = "Verificar Atualização";
+            this.menuVerAtualizacao.Click += new System.EventHandler(this.menuVerAtualizacao_Click);
+            // 
+            // menuSeparator6
+            // 
+            this.menuSeparator6.Index = 3;
+            this.menuSeparator6.Text = "-";
+            // 
+            // menuSobre
+            // 
+            this.menuSobre.Index = 4;
+            this.menuSobre.Text = "Sobre...";
+            this.menuSobre.Click += new System.EventHandler(this.menuSobre_Click);
+            // 
+            // lblNumDocs
+            // 
+            this.lblNumDocs.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblNumDocs.BackColor = System.Drawing.Color.Transparent;
+            this.lblNumDocs.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.lblNumDocs.Font = new System.Drawing.Font("Trebuchet MS", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblNumDocs.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.lblNumDocs.Location = new System.Drawing.Point(8, 41);
+            this.lblNumDocs.Name = "lblNumDocs";
+            this.lblNumDocs.Size = new System.Drawing.Size(1403, 24);
+            this.lblNumDocs.TabIndex = 2;
+            this.lblNumDocs.Text = "0 Documentos a Assinar";
+            this.lblNumDocs.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // menuVisualizar
+            // 
+            this.menuVisualizar.Index = -1;
+            this.menuVisualizar.Text = "";
+            // 
+            // ImageList1
+            // 
+            this.ImageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ImageList1.ImageStream")));
+            this.ImageList1.TransparentColor = System.Drawing.Color.Transparent;
+            this.ImageList1.Images.SetKeyName(0, "Exibir_ultima_execucao.png");
+            this.ImageList1.Images.SetKeyName(1, "Exibir_docuemtnos_enviados.png");
+            this.ImageList1.Images.SetKeyName(2, "Exibir_erros.png");
+            this.ImageList1.Images.SetKeyName(3, "Atulizar_lista_documentos.png");
+            this.ImageList1.Images.SetKeyName(4, "Configração_sistema.png");
+            this.ImageList1.Images.SetKeyName(5, "");
+            this.ImageList1.Images.SetKeyName(6, "Assinar_documentos.png");
+            this.ImageList1.Images.SetKeyName(7, "relatorio_white.gif");
+            this.ImageList1.Images.SetKeyName(8, "Fechar.png");
+            this.ImageList1.Images.SetKeyName(9, "download_white.gif");
+            this.ImageList1.Images.SetKeyName(10, "excluir.gif");
+            // 
+            // cmLogErro
+            // 
+            this.cmLogErro.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.mItemExcluirLogErro});
+            // 
+            // mItemExcluirLogErro
+            // 
+            this.mItemExcluirLogErro.Index = 0;
+            this.mItemExcluirLogErro.Text = "&Excluir Registro";
+            // 
+            // toolBarPrincipal
+            // 
+            this.toolBarPrincipal.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
+            this.toolBarPrincipal.AutoSize = false;
+            this.toolBarPrincipal.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
+            this.toolBarButton1,
+            this.toolBarButton2,
+            this.toolBarButton3,
+            this.toolBarSeparator1,
+            this.toolBarButton7,
+            this.toolBarButton4,
+            this.toolBarButton5,
+            this.toolBarSeparator2,
+            this.toolBarButton6,
+            this.toolBarButton8,
+            this.toolBarButton10});
+            this.toolBarPrincipal.ButtonSize = new System.Drawing.Size(38, 39);
+            this.toolBarPrincipal.DropDownArrows = true;
+            this.toolBarPrincipal.ImageList = this.ImageList1;
+            this.toolBarPrincipal.Location = new System.Drawing.Point(0, 0);
+            this.toolBarPrincipal.Name = "toolBarPrincipal";
+            this.toolBarPrincipal.ShowToolTips = true;
+            this.toolBarPrincipal.Size = new System.Drawing.Size(1420, 38);
+            this.toolBarPrincipal.TabIndex = 3;
+            this.toolBarPrincipal.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarPrincipal_ButtonClick_1);
+            // 
+            // toolBarButton1
+            // 
+            this.toolBarButton1.ImageIndex = 0;
+            this.toolBarButton1.Name = "toolBarButton1";
+            this.toolBarButton1.ToolTipText = "Exibir Última Execução";
+            // 
+            // toolBarButton2
+            // 
+            this.toolBarButton2.ImageIndex = 1;
+            this.toolBarButton2.Name = "toolBarButton2";
+            this.toolBarButton2.ToolTipText = "Exibir Documentos Assinados";
+            // 
+            // toolBarButton3
+            // 
+            this.toolBarButton3.ImageIndex = 2;
+            this.toolBarButton3.Name = "toolBarButton3";
+            this.toolBarButton3.ToolTipText = "Exibir Erros";
+            // 
+            // toolBarSeparator1
+            // 
+            this.toolBarSeparator1.Name = "toolBarSeparator1";
+            this.toolBarSeparator1.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
+            // 
+            // toolBarButton7
+            // 
+            this.toolBarButton7.ImageIndex = 10;
+            this.toolBarButton7.Name = "toolBarButton7";
+            this.toolBarButton7.ToolTipText = "Excluir Arquivo";
+            // 
+            // toolBarButton4
+            // 
+            this.toolBarButton4.ImageIndex = 3;
+            this.toolBarButton4.Name = "toolBarButton4";
+            this.toolBarButton4.ToolTipText = "Atualizar Lista de Documentos";
+            // 
+            // toolBarButton5
+            // 
+            this.toolBarButton5.ImageIndex = 4;
+            this.toolBarButton5.Name = "toolBarButton5";
+            this.toolBarButton5.ToolTipText = "Configuração do Sistema";
+            // 
+            // toolBarSeparator2
+            // 
+            this.toolBarSeparator2.Name = "toolBarSeparator2";
+            this.toolBarSeparator2.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
+            // 
+            // toolBarButton6
+            // 
+            this.toolBarButton6.ImageIndex = 9;
+            this.toolBarButton6.Name = "toolBarButton6";
+            this.toolBarButton6.ToolTipText = "Baixar para Assinar";
+            // 
+            // toolBarButton8
+            // 
+            this.toolBarButton8.ImageIndex = 6;
+            this.toolBarButton8.Name = "toolBarButton8";
+            this.toolBarButton8.ToolTipText = "Assinar e Enviar";
+            // 
+            // toolBarButton10
+            // 
+            this.toolBarButton10.ImageIndex = 8;
+            this.toolBarButton10.Name = "toolBarButton10";
+            this.toolBarButton10.ToolTipText = "Fechar";
+            // 
+            // listView1
+            // 
+            this.listView1.AllowColumnReorder = true;
+            this.listView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listView1.BackColor = System.Drawing.Color.Gainsboro;
+            this.listView1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.listView1.CheckBoxes = true;
+            this.listView1.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.listView1.FullRowSelect = true;
+            this.listView1.GridLines = true;
+            this.listView1.Location = new System.Drawing.Point(8, 68);
+            this.listView1.Name = "listView1";
+            this.listView1.Size = new System.Drawing.Size(1403, 618);
+            this.listView1.TabIndex = 4;
+            this.listView1.UseCompatibleStateImageBehavior = false;
+            this.listView1.View = System.Windows.Forms.View.Details;
+            this.listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listView1_ColumnClick);
+            this.listView1.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.listView1_ColumnWidthChanging);
+            this.listView1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listView1_MouseDoubleClick);
+            // 
+            // imageList2
+            // 
+            this.imageList2.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList2.ImageStream")));
+            this.imageList2.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList2.Images.SetKeyName(0, "checked.gif");
+            this.imageList2.Images.SetKeyName(1, "unchecked.gif");
+            this.imageList2.Images.SetKeyName(2, "sign.gif");
+            // 
+            // frmPrincipal
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(224)))), ((int)(((byte)(222)))));
+            this.ClientSize = new System.Drawing.Size(1420, 698);
+            this.Controls.Add(this.listView1);
+            this.Controls.Add(this.toolBarPrincipal);
+            this.Controls.Add(this.lblNumDocs);
+            this.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Menu = this.menuPrincipal;
+            this.MinimumSize = new System.Drawing.Size(468, 292);
+            this.Name = "frmPrincipal";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Assina SeldeTia Web";
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Load += new System.EventHandler(this.FormPrincipal_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        private ToolBarButton toolBarButton1;
+        private ToolBarButton toolBarButton2;
+        private ToolBarButton toolBarButton8;
+        private ImageList imageList2;
+        private ToolBarButton toolBarButton5;
+        private ToolBarButton toolBarButton6;
+        private ToolBarButton toolBarButton7;
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace AssinaSeldetiaWEBCore.Services
+{
+    public abstract class Command
+    {
+        internal abstract void Execute();
+    }
+}
