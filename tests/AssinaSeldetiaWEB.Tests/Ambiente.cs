@@ -1,0 +1,71 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using Microsoft.Win32;
+using AssinaSeldetiaWEBCore.DAO;
+
+namespace AssinaSeldetiaWEB.Tests
+{
+	/// <summary>
+	/// One install folder for the whole test run, as the start script makes one for the program:
+	/// the registry values, the database from the Core's schema and the sample login. The Core
+	/// reads the folder once per process (SQLiteHelper.CONN_STRING, LogApp), so every test class
+	/// calls Preparar before it touches the Core.
+	/// </summary>
+	public static class Ambiente
+	{
+		public const string CHAVE = "CLI001";
+		public const string SENHA = "senha123";
+		public const string NOME = "Clinica Exemplo";
+
+		private static readonly object trava = new object();
+		private static string pasta;
+
+		public static string Pasta { get { Preparar(); return pasta; } }
+
+		/// <summary>The folder of the repository's stubs/.</summary>
+		public static string Stubs
+		{
+			get
+			{
+				DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+				while (!Directory.Exists(Path.Combine(d.FullName, "stubs"))) d = d.Parent;
+				return Path.Combine(d.FullName, "stubs");
+			}
+		}
+
+		public static void Preparar()
+		{
+			lock (trava)
+			{
+				if (pasta != null) return;
+				string p = Path.Combine(Path.GetTempPath(), "assina-testes-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+				Directory.CreateDirectory(p);
+				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SeldeTia\Assina SeldeTia Web"))
+				{
+					k.SetValue("Caminho Inst", p);
+					k.SetValue("Versao", "1.0.0");
+				}
+				string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SLAssinaWEB.sql"));
+				using (SQLiteConnection c = new SQLiteConnection("Data Source=" + Path.Combine(p, "SLAssinaWEB.sqlite") + ";Version=3;"))
+				{
+					c.Open();
+					using (SQLiteCommand cmd = new SQLiteCommand(schema, c)) cmd.ExecuteNonQuery();
+				}
+				pasta = p;
+				LoginInfo login = new LoginInfo();
+				login.Chave = CHAVE;
+				login.Senha = SENHA;
+				login.Nome = NOME;
+				new Login().Incluir(login);
+			}
+		}
+
+		/// <summary>The sample login as stored (its Id set).</summary>
+		public static LoginInfo LoginExemplo()
+		{
+			Preparar();
+			return new Login().ObterLoginPeloChave(CHAVE);
+		}
+	}
+}
