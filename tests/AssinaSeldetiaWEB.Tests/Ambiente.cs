@@ -61,6 +61,36 @@ namespace AssinaSeldetiaWEB.Tests
 			}
 		}
 
+		private static bool servico;
+
+		/// <summary>Starts the web-service stand-in once (stubs/WSAssinaSeldeTia/iniciar.sh is idempotent).</summary>
+		public static void GarantirServico()
+		{
+			lock (trava)
+			{
+				if (servico) return;
+				System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash", "\"" + Path.Combine(Stubs, "WSAssinaSeldeTia", "iniciar.sh") + "\"") { UseShellExecute = false });
+				p.WaitForExit();
+				servico = p.ExitCode == 0;
+			}
+		}
+
+		/// <summary>The sample login's configuration row, stored with plain values when absent.</summary>
+		public static ConfigInfo GarantirConfig(LoginInfo login)
+		{
+			GarantirServico();
+			ConfigInfo cfg = Config.GetConfig(login.Id);
+			if (cfg != null) return cfg;
+			cfg = new ConfigInfo();
+			cfg.Id = login.Id;
+			cfg.TipoCertificado = "PFX";
+			cfg.NomeCertificado = "";
+			cfg.AssCustom = "N";
+			cfg.AssCustomFields = "";
+			new Config().Incluir(cfg);
+			return Config.GetConfig(login.Id);
+		}
+
 		/// <summary>The sample login as stored (its Id set).</summary>
 		public static LoginInfo LoginExemplo()
 		{

@@ -42,6 +42,7 @@ namespace AssinaSeldetiaWEBCore.Services
         {
             // The log folder and file name are fixed once per instance, so every error in one run
             // appends to the same file.
+            _pathapp = Configuracoes.PegaCaminhoApp();
             _logpath = Configuracoes.PegaCaminhoApp() + "logs\\";
             // A timestamp to the second, e.g. ConverteLaudos20240131142505.log, gives each
             // instance its own log file.

@@ -64,7 +64,7 @@ namespace AssinaSeldetiaWEBCore.webreference {
         }
         
         [SoapDocumentMethodAttribute("http://tempuri.org/Enviardocumento", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
-        public bool Enviardocumento(string cripto, string chave, string senha, long idDocumento, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] documento, ref string erro) {
+        public bool Enviardocumento(string cripto, string chave, string senha, long idDocumento, byte[] documento, ref string erro) {
             object[] results = this.Invoke("Enviardocumento", new object[] {cripto, chave, senha, idDocumento, documento, erro});
             erro = ((string)(results[1]));
             return ((bool)(results[0]));
