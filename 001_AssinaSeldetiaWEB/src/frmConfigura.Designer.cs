@@ -538,7 +538,7 @@ namespace AssinaSeldetiaWEB
             this.label17.AutoSize = true;
             this.label17.Location = new System.Drawing.Point(222, 178);
             this.label17.Name = "label17";
-            this.label17.Text = "Fonte do carimbo:";
+            this.label17.Text = "Fonte da data/hora:";
             // 
             // numFonteTimeStamp
             // 
@@ -591,7 +591,7 @@ namespace AssinaSeldetiaWEB
             // clbCampos
             // 
             this.clbCampos.CheckOnClick = true;
-            this.clbCampos.ColumnWidth = 140;
+            this.clbCampos.ColumnWidth = 180;
             this.clbCampos.Items.AddRange(new object[] {
             "Nome do titular",
             "País",

@@ -145,18 +145,10 @@ namespace AssinaSeldetiaWEB
             c.TipoCertificado = rbPFX.Checked ? "PFX" : "WIN";
             c.NomeCertificado = nomeCertificado;
 
-            try
-            {
-                if (Config.GetConfig(c.Id) == null)
-                    new Config().Incluir(c);
-                else
-                    new Config().Alterar(c);
-            }
-            catch (Exception x)
-            {
-                MessageBox.Show(x.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
+            if (Config.GetConfig(c.Id) == null)
+                new Config().Incluir(c);
+            else
+                new Config().Alterar(c);
             this.DialogResult = DialogResult.OK;
         }
     }

@@ -13,8 +13,16 @@ namespace AssinaSeldetiaWEB
         public frmLogExecucao()
         {
             InitializeComponent();
-            string arquivo = Configuracoes.PegaCaminhoApp() + @"LOG\AssinaSeldeTiaWeb.log";
-            txtLog.Text = File.Exists(arquivo) ? File.ReadAllText(arquivo) : "Nenhuma execução registrada.";
+            try
+            {
+                // Opened as LogApp opens it: under Mono's MONO_IOMAP, File.Exists misses a folder
+                // whose case differs (LOG beside the XML log's Log) where opening finds it.
+                txtLog.Text = File.ReadAllText(Configuracoes.PegaCaminhoApp() + @"LOG\AssinaSeldeTiaWeb.log");
+            }
+            catch (IOException)
+            {
+                txtLog.Text = "Nenhuma execução registrada.";
+            }
             txtLog.Select(0, 0);
         }
 

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using AssinaSeldetiaWEBCore;
+using AssinaSeldetiaWEBCore.DAO;
+using AssinaSeldetiaWEBCore.Services;
+using Xunit;
+
+namespace AssinaSeldetiaWEB.Tests
+{
+	/// <summary>The web service through the Core, against the stand-in in stubs/WSAssinaSeldeTia.</summary>
+	public class ServicoWSTests
+	{
+		private static bool servicoIniciado;
+		private readonly LoginInfo login;
+
+		public ServicoWSTests()
+		{
+			Ambiente.Preparar();
+			// Under the test host Mono's settings provider does not read the test's config: set the service address.
+			object ajustes = typeof(ServicoWS).Assembly.GetType("AssinaSeldetiaWEBCore.Properties.Settings").GetProperty("Default").GetValue(null);
+			((System.Configuration.SettingsBase)ajustes)["AssinaSeldetiaWEBCore_webreference_ServicoAssinaSeldeTia"] = "http://localhost:56754/WSAssinaSeldeTia/ServicoAssinaSeldeTia.asmx";
+			if (!servicoIniciado)
+			{
+				Process p = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "iniciar.sh") + "\"") { UseShellExecute = false });
+				p.WaitForExit();
+				Assert.Equal(0, p.ExitCode);
+				servicoIniciado = true;
+			}
+			login = Ambiente.LoginExemplo();
+			// ServicoWS reads the login's config (proxy); a login without one can't reach the service.
+			if (Config.GetConfig(login.Id) == null)
+				new Config().Incluir(new ConfigInfo { Id = login.Id, AssCustom = "", AssCustomFields = "" });
+		}
+
+		/// <summary>Runs acao on an STA thread; each message box it opens is closed and its text returned.</summary>
+		private static List<string> Caixas(Action acao)
+		{
+			List<string> caixas = new List<string>();
+			Exception erro = null;
+			Thread t = new Thread(() =>
+			{
+				System.Windows.Forms.Timer relogio = new System.Windows.Forms.Timer { Interval = 100 };
+				relogio.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f.Modal)
+						{
+							caixas.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
+							f.Close();
+							break;
+						}
+				};
+				relogio.Start();
+				try { acao(); }
+				catch (Exception ex) { erro = ex; }
+				relogio.Dispose();
+			});
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			t.Join();
+			if (erro != null) throw erro;
+			return caixas;
+		}
+
+		[Fact]
+		public void CarregaArquivosListaPeloPeriodoEPeloCodigo()
+		{
+			DateTime inicio = AssinaSeldetiaWEBCore.Util.SuporteData.GetStartOfCurrentMonth().AddMonths(-1);
+			ListView lista = null;
+			Label numero = null;
+			Assert.Empty(Caixas(() =>
+			{
+				lista = new ListView();
+				numero = new Label();
+				new CarregaArquivos(login, lista, numero, new Label(), inicio, inicio.AddMonths(1).AddDays(-1), "").Execute();
+				Assert.Equal(new[] { "L1004", "U1005" }, new[] { lista.Items[0].SubItems[2].Text, lista.Items[1].SubItems[2].Text });
+				Assert.EndsWith(inicio.ToString("MM/yyyy"), lista.Items[1].SubItems[4].Text);
+
+				new CarregaArquivos(login, lista, numero, new Label(), inicio, inicio.AddMonths(1).AddDays(-1), " U1005 ").Execute();
+			}));
+			Assert.Single(lista.Items);
+			Assert.Equal("1005", lista.Items[0].Tag);
+			Assert.Equal("Ultrassonografia de Abdome", lista.Items[0].SubItems[3].Text);
+			Assert.Equal("1 Documento", numero.Text);
+		}
+
+		[Fact]
+		public void AutenticaUsuarioRecusaSenhaErradaComAMensagemDoServico()
+		{
+			LoginInfo errado = Ambiente.LoginExemplo();
+			errado.Senha = "errada";
+			bool aceito = true;
+			List<string> caixas = Caixas(() => aceito = Login.AutenticaUsuario(ref errado));
+			Assert.False(aceito);
+			Assert.True(string.IsNullOrEmpty(errado.Cripto));
+			Assert.Equal("1 : Chave ou senha inválida. Entre em contato com a SeldeTia.", Assert.Single(caixas));
+		}
+
+		[Fact]
+		public void EnviarLaudosEntregaOPdfAssinadoEApagaOArquivoLocal()
+		{
+			string local = Configuracoes.GetPathAssinados() + "L1002.PDF";
+			byte[] pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n% teste " + Guid.NewGuid() + "\n%%EOF\n");
+			File.WriteAllBytes(local, pdf);
+			LoginInfo ativo = login;
+			Assert.Empty(Caixas(() =>
+			{
+				Assert.True(Login.AutenticaUsuario(ref ativo));
+				EnviarLaudos envio = new EnviarLaudos();
+				envio.LabelStatus = new Label();
+				envio.ProgressStatus = new ProgressBar();
+				envio.LoginAtivo = ativo;
+				envio.ListaDocumentos = new List<DocumentoDTO> { new DocumentoDTO { IdDocumento = 1002, CodigoDocumento = "L1002" } };
+				envio.Execute();
+			}));
+			Assert.Equal(pdf, File.ReadAllBytes(Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "App_Data", "recebidos", "CLI001_1002.pdf")));
+			Assert.False(File.Exists(local));
+		}
+	}
+}
