@@ -358,7 +358,7 @@ namespace AssinaSeldetiaWEBCore
                         if (_config.AssinaturaPagina == 0) // primeira pagina
                             sig.Page = 0;
                         else if (_config.AssinaturaPagina == 1) // ultima pagina
-                            sig.Page = pdfDoc.PageInfoCount;
+                            sig.Page = pdfDoc.PageInfoCount - 1;
                         else if(_config.AssinaturaPagina == 2) // todas as paginas
                             sig.WidgetProps.ShowOnAllPages = true;
                     }

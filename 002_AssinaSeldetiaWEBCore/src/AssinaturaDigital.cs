@@ -89,8 +89,8 @@ namespace AssinaSeldetiaWEBCore
                 else
                 {
                     // The random Id is stored on the element so the "#" reference can resolve it
-                    // when the signature is verified.
-                    el.SetAttribute("Id", SBStrUtils.__Global.IntToStr(SBRandom.__Global.SBRndGenerate(uint.MaxValue)));
+                    // when the signature is verified. An XML Id may not start with a digit.
+                    el.SetAttribute("Id", "ID" + SBStrUtils.__Global.IntToStr(SBRandom.__Global.SBRndGenerate(uint.MaxValue)));
                     RefIDToSign.URI = "#" + el.GetAttribute("Id");
                 }
             }

@@ -17,6 +17,9 @@ private_key = ca.key
 default_md = sha256
 default_crl_days = 3650
 crlnumber = crlnumber
+crl_extensions = lcr_ext
+[lcr_ext]
+authorityKeyIdentifier = keyid:always
 [req]
 distinguished_name = dn
 [dn]
@@ -63,14 +66,23 @@ openssl ca -revoke revoked.crt -crl_reason keyCompromise 2>/dev/null
 openssl ca -gencrl 2>/dev/null | openssl crl -outform DER -out ac-teste.crl
 mkdir -p "$PKI/../WSAssinaSeldeTia/lcr" && cp ac-teste.crl "$PKI/../WSAssinaSeldeTia/lcr/"
 
-# Mono's stores: drop what an earlier run left there, then the CA as trusted root, the signer with its key in "My".
-for f in ~/.config/.mono/certs/My/* ~/.config/.mono/certs/Trust/*; do
-    [ -f "$f" ] && openssl x509 -inform DER -in "$f" -noout -issuer 2>/dev/null | grep -q "AC TESTE SELDETIA" && rm -f "$f"
+# Mono's stores: drop what an earlier run left there, then the CA as trusted root (also in the new-certs form that
+# X509Certificate2.Verify reads) and its CRL (for Mono's X509Chain), the signer with its key in "My" ("MY",
+# X509Store's default name, is the same folder).
+M=~/.config/.mono/certs
+N=~/.config/.mono/new-certs/Trust
+for f in $M/My/* $M/Trust/* $M/CA/*.crl $N/*; do
+    for t in "x509 -inform DER" "crl -inform DER" x509; do
+        [ -f "$f" ] && openssl $t -in "$f" -noout -issuer 2>/dev/null | grep -q "AC TESTE SELDETIA" && rm -f "$f"
+    done
 done
 certmgr -add -c Trust ca.crt >/dev/null
+mkdir -p $N && cp ca.crt $N/$(openssl x509 -in ca.crt -noout -subject_hash).0
+certmgr -add -crl CA ac-teste.crl >/dev/null
 openssl x509 -in signer.crt -outform DER -out signer.cer
 certmgr -add -c My signer.cer >/dev/null
 certmgr -importKey -c -p 1234 My signer.pfx >/dev/null
+[ -e $M/MY ] || ln -s My $M/MY
 
 rm -f *.csr *.key *.cer index.txt* crlnumber* ac.cnf $(ls *.crt | grep -v ca.crt)
 rm -rf "$OUT" && mv "$OUT.tmp" "$OUT"

@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using AssinaSeldetiaWEBCore;
 using System.Data.SQLite;
 using System.IO;
 using Microsoft.Win32;
@@ -39,6 +41,14 @@ namespace AssinaSeldetiaWEB.Tests
 			lock (trava)
 			{
 				if (pasta != null) return;
+				// The test host does not read the program's App.config: its web-service address is set
+				// from there into the Core's settings.
+				ExeConfigurationFileMap mapa = new ExeConfigurationFileMap();
+				mapa.ExeConfigFilename = typeof(Ambiente).Assembly.Location + ".config";
+				ClientSettingsSection secao = (ClientSettingsSection)ConfigurationManager.OpenMappedExeConfiguration(mapa, ConfigurationUserLevel.None)
+					.GetSectionGroup("applicationSettings").Sections["AssinaSeldetiaWEBCore.Properties.Settings"];
+				ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(ServicoWS).Assembly.GetType("AssinaSeldetiaWEBCore.Properties.Settings").GetProperty("Default").GetValue(null);
+				foreach (SettingElement e in secao.Settings) settings[e.Name] = e.Value.ValueXml.InnerText;
 				string p = Path.Combine(Path.GetTempPath(), "assina-testes-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 				Directory.CreateDirectory(p);
 				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SeldeTia\Assina SeldeTia Web"))

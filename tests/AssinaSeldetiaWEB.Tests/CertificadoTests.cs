@@ -71,7 +71,9 @@ namespace AssinaSeldetiaWEB.Tests
 		[Fact]
 		public void DialogoListaAssinanteDoRepositorioAceitaPfxEBaixaLCR()
 		{
+			// AtualizaLCR writes "c:\temp0.crl": on Mono that is temp0.crl in a folder "c:" of the working folder.
 			string lcr = "c:\\temp0.crl";
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(lcr)));
 			File.Delete(lcr);
 			DialogResult senhaErrada = DialogResult.None, pfxBom = DialogResult.None;
 			string usos = null, nome = null;
@@ -98,10 +100,12 @@ namespace AssinaSeldetiaWEB.Tests
 				nome = d.GetFCertificate.SubjectName.CommonName;
 				Chama(d, "button5_Click", null, EventArgs.Empty);
 				d.Dispose();
+				frmPrincipal.GetInstance().Dispose();
+				typeof(frmPrincipal).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			});
 			Assert.Contains("PrivateKey : Available KeyUsage :Digital Signitare, Non-repudiation", usos);
 			Assert.Equal(DialogResult.Abort, senhaErrada);
-			Assert.Equal(new[] { "Erro" }, caixas);
+			Assert.Equal(new[] { "Senha inválida foi especificada. Certificado não pode decifrar." }, caixas);
 			Assert.Equal(DialogResult.OK, pfxBom);
 			Assert.Equal(NOME, nome);
 			Assert.Equal(File.ReadAllBytes(Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "lcr", "ac-teste.crl")), File.ReadAllBytes(lcr));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,19 +15,60 @@ using Xunit;
 namespace AssinaSeldetiaWEB.Tests
 {
 	/// <summary>
-	/// Opens each dialog as frmPrincipal does (its private handlers, on an STA thread) and answers it
-	/// through a timer as a user would; a message box is recorded in caixas and closed.
+	/// The one STA thread of every window in the test run. Mono posts each BackgroundWorker's completion
+	/// to the thread that made the first control, so that thread must live and pump for the whole run:
+	/// Iniciar has to come before any control is made.
+	/// </summary>
+	internal static class Tela
+	{
+		private static readonly BlockingCollection<Action> fila = new BlockingCollection<Action>();
+		private static Thread thread;
+
+		public static void Iniciar()
+		{
+			lock (fila)
+			{
+				if (thread != null) return;
+				ManualResetEventSlim pronta = new ManualResetEventSlim();
+				thread = new Thread(() =>
+				{
+					new Control().Dispose();
+					pronta.Set();
+					foreach (Action a in fila.GetConsumingEnumerable()) a();
+				});
+				thread.IsBackground = true;
+				thread.SetApartmentState(ApartmentState.STA);
+				thread.Start();
+				pronta.Wait();
+			}
+		}
+
+		/// <summary>Runs acao on that thread; false when it has not ended within the limit.</summary>
+		public static bool Executa(Action acao, TimeSpan limite)
+		{
+			Iniciar();
+			Exception erro = null;
+			ManualResetEventSlim feito = new ManualResetEventSlim();
+			fila.Add(() => { try { acao(); } catch (Exception ex) { erro = ex; } finally { feito.Set(); } });
+			if (!feito.Wait(limite)) return false;
+			if (erro != null) throw erro;
+			return true;
+		}
+	}
+
+	/// <summary>
+	/// Opens each dialog as frmPrincipal does (its private handlers) and answers it through a timer as a
+	/// user would; a message box is recorded in caixas and closed.
 	/// </summary>
 	public class DialogosTests
 	{
 		private readonly List<string> caixas = new List<string>();
 
-		public DialogosTests() { Ambiente.Preparar(); }
+		public DialogosTests() { Tela.Iniciar(); Ambiente.Preparar(); }
 
 		private void Executa(Action<frmPrincipal> acao, Action<Form> responde)
 		{
-			Exception erro = null;
-			Thread t = new Thread(() =>
+			bool fim = Tela.Executa(() =>
 			{
 				frmPrincipal p = frmPrincipal.GetInstance();
 				p.SetaLoginAtivo(Ambiente.LoginExemplo());
@@ -57,16 +99,14 @@ namespace AssinaSeldetiaWEB.Tests
 				};
 				timer.Start();
 				try { acao(p); }
-				catch (Exception ex) { erro = ex; }
-				timer.Dispose();
-				p.Dispose();
-				typeof(frmPrincipal).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.IsBackground = true;
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromSeconds(90)), "o diálogo não fechou " + string.Join(" | ", caixas));
-			if (erro != null) throw erro;
+				finally
+				{
+					timer.Dispose();
+					p.Dispose();
+					typeof(frmPrincipal).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+				}
+			}, TimeSpan.FromSeconds(90));
+			Assert.True(fim, "o diálogo não fechou " + string.Join(" | ", caixas));
 		}
 
 		/// <summary>Calls one of frmPrincipal's private members as its menu or toolbar does.</summary>

@@ -23,20 +23,18 @@ namespace AssinaSeldetiaWEB.Tests
 			{
 				try
 				{
-					Application.Idle += (s, e) =>
+					frmPrincipal f = frmPrincipal.GetInstance();
+					f.Shown += (s, e) =>
 					{
-						frmPrincipal f = frmPrincipal.GetInstance();
-						if (titulo == null && f.Visible && f.listView1.Items.Count > 0)
-						{
-							titulo = f.Text;
-							linhas = f.listView1.Items.Count;
-							f.Close();
-						}
+						titulo = f.Text;
+						linhas = f.listView1.Items.Count;
+						f.BeginInvoke(new MethodInvoker(f.Close));
 					};
 					main.Invoke(null, new object[] { new[] { Ambiente.CHAVE } });
 				}
 				catch (Exception ex) { erro = ex; }
 			});
+			t.IsBackground = true;
 			t.SetApartmentState(ApartmentState.STA);
 			t.Start();
 			Assert.True(t.Join(TimeSpan.FromSeconds(60)), "a janela principal não abriu");

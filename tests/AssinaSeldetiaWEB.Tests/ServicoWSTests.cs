@@ -20,9 +20,7 @@ namespace AssinaSeldetiaWEB.Tests
 		public ServicoWSTests()
 		{
 			Ambiente.Preparar();
-			// Under the test host Mono's settings provider does not read the test's config: set the service address.
-			object ajustes = typeof(ServicoWS).Assembly.GetType("AssinaSeldetiaWEBCore.Properties.Settings").GetProperty("Default").GetValue(null);
-			((System.Configuration.SettingsBase)ajustes)["AssinaSeldetiaWEBCore_webreference_ServicoAssinaSeldeTia"] = "http://localhost:56754/WSAssinaSeldeTia/ServicoAssinaSeldeTia.asmx";
+			Assert.StartsWith("http://localhost:56754/", new AssinaSeldetiaWEBCore.webreference.ServicoAssinaSeldeTia().Url);
 			if (!servicoIniciado)
 			{
 				Process p = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "iniciar.sh") + "\"") { UseShellExecute = false });
