@@ -64,7 +64,7 @@ namespace AssinaSeldetiaWEB
             foreach (LogInfo log in logs)
             {
                 ListViewItem item = principal.listView1.Items.Add("");
-                item.SubItems.Add(log.Data.ToString("dd/MM/yyyy HH:mm:ss"));
+                item.SubItems.Add(log.Data.ToString("dd/MM/yyyy HH:mm"));
                 item.SubItems.Add(log.Arquivo);
                 item.SubItems.Add(log.Certificado);
                 if (erros)

@@ -8,7 +8,7 @@ namespace SBOCSPClient
         /// <summary>The signed answer inside the response; null until loaded.</summary>
         internal BasicOcspResp Basica { get; private set; }
 
-        /// <summary>Reads a DER OCSPResponse; throws when it is not one or holds no basic answer.</summary>
+        /// <summary>Reads a DER OCSPResponse; throws when it is not one.</summary>
         public void Load(byte[] dados, int inicio, int tamanho)
         {
             byte[] b = new byte[tamanho];

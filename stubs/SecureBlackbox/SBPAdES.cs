@@ -83,7 +83,7 @@ namespace SBPAdES
             if (AutoCollectRevocationInfo && SBHTTPCRL.__Global.Registrado)
                 foreach (BcCert c in cadeia.Where(c => !c.IssuerDN.Equivalent(c.SubjectDN)))
                 {
-                    var pontos = new TElX509Certificate(new X509Certificate2(c.GetEncoded())).Extensions.CRLDistributionPoints;
+                    var pontos = new SBX509Ext.TElCertificateExtensions(c).CRLDistributionPoints;
                     for (int i = 0; i < pontos.Count; i++)
                         for (int j = 0; j < pontos.get_DistributionPoints(i).Name.Count; j++)
                         {

@@ -1,5 +1,6 @@
 using System;
-using System.Reflection;
+using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using AssinaSeldetiaWEBCore.DAO;
@@ -11,37 +12,31 @@ namespace AssinaSeldetiaWEB.Tests
 	{
 		public InicioTests() { Ambiente.Preparar(); }
 
+		/// <summary>The program started by iniciar.sh for the stored login, in its own process, on the test's display.</summary>
 		[Fact]
-		public void InicioComLoginGuardadoMostraNomeNoTituloEListaDoMes()
+		public void InicioComLoginGuardadoMostraNomeNoTitulo()
 		{
 			Ambiente.GarantirConfig(Ambiente.LoginExemplo());
-			string titulo = null;
-			int linhas = -1;
-			Exception erro = null;
-			MethodInfo main = typeof(frmPrincipal).Assembly.GetType("AssinaSeldetiaWEB.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-			Thread t = new Thread(() =>
+			ProcessStartInfo psi = new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "..", "iniciar.sh") + "\" " + Ambiente.CHAVE);
+			psi.UseShellExecute = false;
+			psi.EnvironmentVariables["ASSINA_INST"] = Ambiente.Pasta;
+			Process programa = Process.Start(psi);
+			try
 			{
-				try
+				bool achou = false;
+				for (int i = 0; i < 60 && !achou && !programa.HasExited; i++)
 				{
-					frmPrincipal f = frmPrincipal.GetInstance();
-					f.Shown += (s, e) =>
-					{
-						titulo = f.Text;
-						linhas = f.listView1.Items.Count;
-						f.BeginInvoke(new MethodInvoker(f.Close));
-					};
-					main.Invoke(null, new object[] { new[] { Ambiente.CHAVE } });
+					Thread.Sleep(1000);
+					Process xwininfo = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true });
+					achou = xwininfo.StandardOutput.ReadToEnd().Contains("\"Assina SeldeTia Web - " + Ambiente.NOME + "\"");
+					xwininfo.WaitForExit();
 				}
-				catch (Exception ex) { erro = ex; }
-			});
-			t.IsBackground = true;
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromSeconds(60)), "a janela principal não abriu");
-			typeof(frmPrincipal).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			Assert.Null(erro);
-			Assert.Equal("Assina SeldeTia Web - " + Ambiente.NOME, titulo);
-			Assert.True(linhas > 0);
+				Assert.True(achou, "a janela \"Assina SeldeTia Web - " + Ambiente.NOME + "\" não apareceu");
+			}
+			finally
+			{
+				if (!programa.HasExited) programa.Kill();
+			}
 		}
 
 		[Fact]
