@@ -15,8 +15,6 @@ namespace AssinaSeldetiaWEB
             InitializeComponent();
             try
             {
-                // Opened as LogApp opens it: under Mono's MONO_IOMAP, File.Exists misses a folder
-                // whose case differs (LOG beside the XML log's Log) where opening finds it.
                 txtLog.Text = File.ReadAllText(Configuracoes.PegaCaminhoApp() + @"LOG\AssinaSeldeTiaWeb.log");
             }
             catch (IOException)

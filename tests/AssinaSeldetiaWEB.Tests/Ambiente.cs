@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using System.Windows.Forms;
 using System.Configuration;
 using AssinaSeldetiaWEBCore;
 using System.Data.SQLite;
@@ -38,6 +41,7 @@ namespace AssinaSeldetiaWEB.Tests
 
 		public static void Preparar()
 		{
+			Tela.Iniciar();
 			lock (trava)
 			{
 				if (pasta != null) return;
@@ -106,6 +110,48 @@ namespace AssinaSeldetiaWEB.Tests
 		{
 			Preparar();
 			return new Login().ObterLoginPeloChave(CHAVE);
+		}
+	}
+
+	/// <summary>
+	/// The one STA thread of every window in the test run. Mono posts each BackgroundWorker's completion
+	/// to the thread that made the first control, so that thread must live and pump for the whole run:
+	/// Iniciar has to come before any control is made.
+	/// </summary>
+	internal static class Tela
+	{
+		private static readonly BlockingCollection<Action> fila = new BlockingCollection<Action>();
+		private static Thread thread;
+
+		public static void Iniciar()
+		{
+			lock (fila)
+			{
+				if (thread != null) return;
+				ManualResetEventSlim pronta = new ManualResetEventSlim();
+				thread = new Thread(() =>
+				{
+					new Control().Dispose();
+					pronta.Set();
+					foreach (Action a in fila.GetConsumingEnumerable()) a();
+				});
+				thread.IsBackground = true;
+				thread.SetApartmentState(ApartmentState.STA);
+				thread.Start();
+				pronta.Wait();
+			}
+		}
+
+		/// <summary>Runs acao on that thread; false when it has not ended within the limit.</summary>
+		public static bool Executa(Action acao, TimeSpan limite)
+		{
+			Iniciar();
+			Exception erro = null;
+			ManualResetEventSlim feito = new ManualResetEventSlim();
+			fila.Add(() => { try { acao(); } catch (Exception ex) { erro = ex; } finally { feito.Set(); } });
+			if (!feito.Wait(limite)) return false;
+			if (erro != null) throw erro;
+			return true;
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,48 +14,6 @@ using Xunit;
 namespace AssinaSeldetiaWEB.Tests
 {
 	/// <summary>
-	/// The one STA thread of every window in the test run. Mono posts each BackgroundWorker's completion
-	/// to the thread that made the first control, so that thread must live and pump for the whole run:
-	/// Iniciar has to come before any control is made.
-	/// </summary>
-	internal static class Tela
-	{
-		private static readonly BlockingCollection<Action> fila = new BlockingCollection<Action>();
-		private static Thread thread;
-
-		public static void Iniciar()
-		{
-			lock (fila)
-			{
-				if (thread != null) return;
-				ManualResetEventSlim pronta = new ManualResetEventSlim();
-				thread = new Thread(() =>
-				{
-					new Control().Dispose();
-					pronta.Set();
-					foreach (Action a in fila.GetConsumingEnumerable()) a();
-				});
-				thread.IsBackground = true;
-				thread.SetApartmentState(ApartmentState.STA);
-				thread.Start();
-				pronta.Wait();
-			}
-		}
-
-		/// <summary>Runs acao on that thread; false when it has not ended within the limit.</summary>
-		public static bool Executa(Action acao, TimeSpan limite)
-		{
-			Iniciar();
-			Exception erro = null;
-			ManualResetEventSlim feito = new ManualResetEventSlim();
-			fila.Add(() => { try { acao(); } catch (Exception ex) { erro = ex; } finally { feito.Set(); } });
-			if (!feito.Wait(limite)) return false;
-			if (erro != null) throw erro;
-			return true;
-		}
-	}
-
-	/// <summary>
 	/// Opens each dialog as frmPrincipal does (its private handlers) and answers it through a timer as a
 	/// user would; a message box is recorded in caixas and closed.
 	/// </summary>
@@ -64,7 +21,7 @@ namespace AssinaSeldetiaWEB.Tests
 	{
 		private readonly List<string> caixas = new List<string>();
 
-		public DialogosTests() { Tela.Iniciar(); Ambiente.Preparar(); }
+		public DialogosTests() { Ambiente.Preparar(); }
 
 		private void Executa(Action<frmPrincipal> acao, Action<Form> responde)
 		{
@@ -145,7 +102,7 @@ namespace AssinaSeldetiaWEB.Tests
 			Assert.Equal("Mensagem Erro", colunas.Last());
 			string[] linha = linhas.Single(l => l[2] == "E" + marca + ".PDF");
 			Assert.Equal(new[] { "JOAO DA SILVA:12345678909", "falha " + marca }, linha.Skip(3));
-			Assert.Equal(DateTime.Today, Conversor.ConverterParaData(linha[1]).Date);
+			Assert.StartsWith(DateTime.Today.ToString("dd/MM/yyyy "), linha[1]);
 			Assert.DoesNotContain(linhas, l => l[2] == "S" + marca + ".PDF");
 		}
 

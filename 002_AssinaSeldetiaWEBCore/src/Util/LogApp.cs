@@ -95,7 +95,7 @@ namespace AssinaSeldetiaWEBCore.Util
         {
             XmlDocument xmlDoc = new XmlDocument();
 
-            string caminho = Configuracoes.PegaCaminhoApp() + "Log";
+            string caminho = Configuracoes.PegaCaminhoApp() + "LOG";
             // One file per calendar day, named from DateTime.Today, so an event after midnight
             // starts a new file.
             string nomearquivo = "Log_" + DateTime.Today.ToString("yyyyMMdd") + ".xml";
