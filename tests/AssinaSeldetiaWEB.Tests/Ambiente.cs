@@ -13,7 +13,7 @@ namespace AssinaSeldetiaWEB.Tests
 {
 	/// <summary>
 	/// One install folder for the whole test run, as the start script makes one for the program:
-	/// the registry values, the database from the Core's schema and the sample login. The Core
+	/// the registry values, the database from the Core's schema, the sample login and the test PKI. The Core
 	/// reads the folder once per process (SQLiteHelper.CONN_STRING, LogApp), so every test class
 	/// calls Preparar before it touches the Core.
 	/// </summary>
@@ -67,6 +67,8 @@ namespace AssinaSeldetiaWEB.Tests
 					using (SQLiteCommand cmd = new SQLiteCommand(schema, c)) cmd.ExecuteNonQuery();
 				}
 				pasta = p;
+				if (!Directory.Exists(Path.Combine(Stubs, "pki", "out")))
+					System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash", "\"" + Path.Combine(Stubs, "pki", "gerar.sh") + "\"") { UseShellExecute = false }).WaitForExit();
 				LoginInfo login = new LoginInfo();
 				login.Chave = CHAVE;
 				login.Senha = SENHA;

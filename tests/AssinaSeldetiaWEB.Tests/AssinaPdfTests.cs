@@ -25,8 +25,6 @@ namespace AssinaSeldetiaWEB.Tests
 		public AssinaPdfTests()
 		{
 			Ambiente.Preparar();
-			if (!Directory.Exists(Path.Combine(Ambiente.Stubs, "pki", "out")))
-				Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "pki", "gerar.sh") + "\"") { UseShellExecute = false }).WaitForExit();
 			Ambiente.GarantirServico();
 		}
 

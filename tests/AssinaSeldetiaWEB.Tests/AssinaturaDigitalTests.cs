@@ -19,8 +19,6 @@ namespace AssinaSeldetiaWEB.Tests
 		public AssinaturaDigitalTests()
 		{
 			Ambiente.Preparar();
-			if (!Directory.Exists(Path.Combine(Ambiente.Stubs, "pki", "out")))
-				Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "pki", "gerar.sh") + "\"") { UseShellExecute = false }).WaitForExit();
 		}
 
 		private static TElXMLDOMDocument Documento()

@@ -14,21 +14,17 @@ using Xunit;
 namespace AssinaSeldetiaWEB.Tests
 {
 	/// <summary>
-	/// Certificates of the test PKI (stubs/pki/gerar.sh, run here when its output is absent) through
+	/// Certificates of the test PKI (stubs/pki/gerar.sh) through
 	/// frmAssinaLaudo, frmPrincipal and CertificadoUtils; CRLs come from the web-service stand-in.
 	/// </summary>
 	public class CertificadoTests
 	{
 		private const string NOME = "JOAO DA SILVA:12345678909";
-		private static readonly object trava = new object();
 		private readonly List<string> caixas = new List<string>();
 
 		public CertificadoTests()
 		{
 			Ambiente.Preparar();
-			lock (trava)
-				if (!Directory.Exists(Path.Combine(Ambiente.Stubs, "pki", "out")))
-					Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "pki", "gerar.sh") + "\"") { UseShellExecute = false }).WaitForExit();
 			Ambiente.GarantirConfig(Ambiente.LoginExemplo());
 		}
 

@@ -14,24 +14,14 @@ namespace AssinaSeldetiaWEB.Tests
 	/// <summary>The web service through the Core, against the stand-in in stubs/WSAssinaSeldeTia.</summary>
 	public class ServicoWSTests
 	{
-		private static bool servicoIniciado;
 		private readonly LoginInfo login;
 
 		public ServicoWSTests()
 		{
 			Ambiente.Preparar();
 			Assert.StartsWith("http://localhost:56754/", new AssinaSeldetiaWEBCore.webreference.ServicoAssinaSeldeTia().Url);
-			if (!servicoIniciado)
-			{
-				Process p = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "iniciar.sh") + "\"") { UseShellExecute = false });
-				p.WaitForExit();
-				Assert.Equal(0, p.ExitCode);
-				servicoIniciado = true;
-			}
 			login = Ambiente.LoginExemplo();
-			// ServicoWS reads the login's config (proxy); a login without one can't reach the service.
-			if (Config.GetConfig(login.Id) == null)
-				new Config().Incluir(new ConfigInfo { Id = login.Id, AssCustom = "", AssCustomFields = "" });
+			Ambiente.GarantirConfig(login);
 		}
 
 		/// <summary>Runs acao on an STA thread; each message box it opens is closed and its text returned.</summary>
