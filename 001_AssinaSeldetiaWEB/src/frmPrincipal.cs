@@ -818,9 +818,9 @@ namespace AssinaSeldetiaWEB
                 }
             }
 
-            // Only a column headed "Data" is compared as dates. Every other column is compared as
-            // text.
-            if (listView1.Columns[e.Column].Text == "Data")
+            // A column headed "Data" ("Data de Inclusão" in the document list) is compared as
+            // dates. Every other column is compared as text.
+            if (listView1.Columns[e.Column].Text.StartsWith("Data"))
             {
                 lvwColumnSorter.SortDataType = ListViewColumnSorter.ColumnDataType.LCDate;
             }

@@ -20,6 +20,8 @@ namespace AssinaSeldetiaWEB.Tests
 	public class DialogosTests
 	{
 		private readonly List<string> caixas = new List<string>();
+		/// <summary>A message box whose text holds this is answered with its default button (OK); others are closed.</summary>
+		private string confirma;
 
 		public DialogosTests() { Ambiente.Preparar(); }
 
@@ -40,8 +42,9 @@ namespace AssinaSeldetiaWEB.Tests
 					if (f != null && f.GetType().Name == "MessageBoxForm")
 					{
 						if (!vistas.Add(f)) return;
-						caixas.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-						f.BeginInvoke((Action)f.Close);
+						string texto = f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						caixas.Add(texto);
+						f.BeginInvoke((Action)(confirma != null && texto.Contains(confirma) ? (Action)f.AcceptButton.PerformClick : f.Close));
 					}
 					else if (f != null && !ocupado)
 					{
@@ -189,6 +192,65 @@ namespace AssinaSeldetiaWEB.Tests
 			string versao = null;
 			Executa(p => Chama(p, "menuSobre_Click", null, EventArgs.Empty), f => { versao = ((frmSobre)f).lblVersao.Text; f.Close(); });
 			Assert.Equal("Versão 1.0.0", versao);
+		}
+	
+		[Fact]
+		public void ListaMarcaTodasOrdenaDatasComoDatasEFecha()
+		{
+			Ambiente.GarantirConfig(Ambiente.LoginExemplo());
+			List<bool> marcadas = new List<bool>();
+			List<string> datas = null;
+			bool fechada = false;
+			Executa(p =>
+			{
+				p.Show();
+				Chama(p, "listView1_ColumnClick", p.listView1, new ColumnClickEventArgs(0));
+				marcadas.Add(p.listView1.Items.Cast<ListViewItem>().All(i => i.Checked));
+				Chama(p, "listView1_ColumnClick", p.listView1, new ColumnClickEventArgs(0));
+				marcadas.Add(p.listView1.Items.Cast<ListViewItem>().Any(i => i.Checked));
+				Chama(p, "AbreFiltro");
+				Chama(p, "listView1_ColumnClick", p.listView1, new ColumnClickEventArgs(4));
+				datas = p.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToList();
+				p.FormClosed += (s, e) => fechada = true;
+				Chama(p, "CloseForm");
+			}, f =>
+			{
+				frmFiltroDocumento filtro = f as frmFiltroDocumento;
+				if (filtro == null) return;
+				filtro.dtpInicio.Value = SuporteData.GetStartOfCurrentMonth().AddMonths(-1);
+				f.AcceptButton.PerformClick();
+			});
+			Assert.Equal(new[] { true, false }, marcadas);
+			Assert.Equal(5, datas.Count);
+			List<string> ordem = datas.OrderByDescending(d => Conversor.ConverterParaData(d)).ToList();
+			if (datas[0] != ordem[0]) ordem.Reverse();
+			Assert.Equal(ordem, datas);
+			Assert.True(fechada);
+		}
+
+		[Fact]
+		public void ExcluirArquivoApagaOBaixadoMarcado()
+		{
+			Ambiente.GarantirConfig(Ambiente.LoginExemplo());
+			string pdf = Path.Combine(Ambiente.Pasta, "TEMP", "L1001.PDF");
+			Directory.CreateDirectory(Path.GetDirectoryName(pdf));
+			File.WriteAllText(pdf, "%PDF-1.4");
+			confirma = "serão excluidos";
+			Executa(p =>
+			{
+				p.Show();
+				p.listView1.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "L1001").Checked = true;
+				Chama(p, "ExcluirArquivo");
+			}, f => { });
+			Assert.False(File.Exists(pdf));
+			Assert.Contains(caixas, c => c.Contains("Documento excluido com Sucesso!"));
+		}
+
+		[Fact]
+		public void VerificarAtualizacaoComAMesmaVersaoNadaOferece()
+		{
+			Executa(p => Chama(p, "VerificaVersao"), null);
+			Assert.Equal(new[] { "Verificar Atualização: Não há atualizações para o Assina SeldeTia Web." }, caixas);
 		}
 	}
 }
