@@ -107,6 +107,37 @@ namespace AssinaSeldetiaWEB.Tests
 			return Config.GetConfig(login.Id);
 		}
 
+		/// <summary>Runs acao on its own STA thread; each message box it opens is closed (not "Sim"/OK) and its text returned.</summary>
+		public static System.Collections.Generic.List<string> Caixas(Action acao)
+		{
+			System.Collections.Generic.List<string> caixas = new System.Collections.Generic.List<string>();
+			Exception erro = null;
+			Thread t = new Thread(() =>
+			{
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f.GetType().Name == "MessageBoxForm")
+						{
+							caixas.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
+							f.Close();
+							break;
+						}
+				};
+				timer.Start();
+				try { acao(); }
+				catch (Exception ex) { erro = ex; }
+				timer.Dispose();
+			});
+			t.IsBackground = true;
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			if (!t.Join(TimeSpan.FromSeconds(90))) throw new TimeoutException("uma caixa ficou aberta");
+			if (erro != null) throw erro;
+			return caixas;
+		}
+
 		/// <summary>The sample login as stored (its Id set).</summary>
 		public static LoginInfo LoginExemplo()
 		{

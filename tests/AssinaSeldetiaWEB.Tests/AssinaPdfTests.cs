@@ -37,21 +37,11 @@ namespace AssinaSeldetiaWEB.Tests
 			d.Save(Configuracoes.GetPathTempdir() + codigo + ".PDF");
 		}
 
-		/// <summary>Signs TEMP\codigo.PDF on an STA thread; the text of each message box is recorded and the box closed.</summary>
+		/// <summary>Signs TEMP\codigo.PDF; the text of each message box is recorded and the box closed.</summary>
 		private void Assina(string codigo, ConfigInfo cfg)
 		{
-			Exception erro = null;
-			Thread t = new Thread(() =>
+			caixas.AddRange(Ambiente.Caixas(() =>
 			{
-				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-				timer.Tick += (s, e) =>
-				{
-					Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
-					if (f == null) return;
-					caixas.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-					f.Close();
-				};
-				timer.Start();
 				AssinaPDF_PAdES a = new AssinaPDF_PAdES();
 				a.LoginAtivo = Ambiente.LoginExemplo();
 				a.ConfigInfo = cfg;
@@ -59,14 +49,8 @@ namespace AssinaSeldetiaWEB.Tests
 				a.LabelStatus = new Label();
 				a.ProgressStatus = new ProgressBar();
 				a.ListaDocumentoDTO = new List<DocumentoDTO> { new DocumentoDTO { CodigoDocumento = codigo, Cliente = Ambiente.CHAVE } };
-				try { a.Execute(); }
-				catch (Exception ex) { erro = ex; }
-				timer.Dispose();
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromSeconds(90)), "uma caixa ficou aberta");
-			if (erro != null) throw erro;
+				a.Execute();
+			}));
 		}
 
 		private static string Pdfsig(string arquivo)

@@ -30,28 +30,7 @@ namespace AssinaSeldetiaWEB.Tests
 
 		private static string Pfx(string nome) { return Path.Combine(Ambiente.Stubs, "pki", "out", nome); }
 
-		/// <summary>Runs acao on an STA thread; a message box's text (Mono's MessageBoxForm) is recorded in caixas and the box closed (not "Sim").</summary>
-		private void Executa(Action acao)
-		{
-			Exception erro = null;
-			Thread t = new Thread(() =>
-			{
-				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-				timer.Tick += (s, e) =>
-				{
-					Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
-					if (f != null) { caixas.Add(Campo<string>(f, "msgbox_text")); f.Close(); }
-				};
-				timer.Start();
-				try { acao(); }
-				catch (Exception ex) { erro = ex; }
-				timer.Dispose();
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-			Assert.True(t.Join(TimeSpan.FromSeconds(90)), "uma caixa ficou aberta");
-			if (erro != null) throw erro;
-		}
+		private void Executa(Action acao) { caixas.AddRange(Ambiente.Caixas(acao)); }
 
 		private static object Chama(object o, string metodo, params object[] args)
 		{

@@ -24,43 +24,13 @@ namespace AssinaSeldetiaWEB.Tests
 			Ambiente.GarantirConfig(login);
 		}
 
-		/// <summary>Runs acao on an STA thread; each message box it opens is closed and its text returned.</summary>
-		private static List<string> Caixas(Action acao)
-		{
-			List<string> caixas = new List<string>();
-			Exception erro = null;
-			Thread t = new Thread(() =>
-			{
-				System.Windows.Forms.Timer relogio = new System.Windows.Forms.Timer { Interval = 100 };
-				relogio.Tick += (s, e) =>
-				{
-					foreach (Form f in Application.OpenForms)
-						if (f.Modal)
-						{
-							caixas.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
-							f.Close();
-							break;
-						}
-				};
-				relogio.Start();
-				try { acao(); }
-				catch (Exception ex) { erro = ex; }
-				relogio.Dispose();
-			});
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-			t.Join();
-			if (erro != null) throw erro;
-			return caixas;
-		}
-
 		[Fact]
 		public void CarregaArquivosListaPeloPeriodoEPeloCodigo()
 		{
 			DateTime inicio = AssinaSeldetiaWEBCore.Util.SuporteData.GetStartOfCurrentMonth().AddMonths(-1);
 			ListView lista = null;
 			Label numero = null;
-			Assert.Empty(Caixas(() =>
+			Assert.Empty(Ambiente.Caixas(() =>
 			{
 				lista = new ListView();
 				numero = new Label();
@@ -82,7 +52,7 @@ namespace AssinaSeldetiaWEB.Tests
 			LoginInfo errado = Ambiente.LoginExemplo();
 			errado.Senha = "errada";
 			bool aceito = true;
-			List<string> caixas = Caixas(() => aceito = Login.AutenticaUsuario(ref errado));
+			List<string> caixas = Ambiente.Caixas(() => aceito = Login.AutenticaUsuario(ref errado));
 			Assert.False(aceito);
 			Assert.True(string.IsNullOrEmpty(errado.Cripto));
 			Assert.Equal("1 : Chave ou senha inválida. Entre em contato com a SeldeTia.", Assert.Single(caixas));
@@ -95,7 +65,7 @@ namespace AssinaSeldetiaWEB.Tests
 			byte[] pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n% teste " + Guid.NewGuid() + "\n%%EOF\n");
 			File.WriteAllBytes(local, pdf);
 			LoginInfo ativo = login;
-			Assert.Empty(Caixas(() =>
+			Assert.Empty(Ambiente.Caixas(() =>
 			{
 				Assert.True(Login.AutenticaUsuario(ref ativo));
 				EnviarLaudos envio = new EnviarLaudos();
