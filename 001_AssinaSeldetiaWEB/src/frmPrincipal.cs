@@ -849,6 +849,7 @@ namespace AssinaSeldetiaWEB
         {
             frmNovaSenha fAlteraSenha = new frmNovaSenha();
             fAlteraSenha.ShowDialog();
+            fAlteraSenha.Dispose();
         }
 
         private void menuSobre_Click(object sender, EventArgs e)

@@ -32,7 +32,6 @@ namespace AssinaSeldetiaWEB.Tests
 				frmPrincipal p = frmPrincipal.GetInstance();
 				p.SetaLoginAtivo(Ambiente.LoginExemplo());
 				bool ocupado = false;
-				HashSet<Form> vistas = new HashSet<Form>();
 				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 				timer.Tick += (s, e) =>
 				{
@@ -41,8 +40,10 @@ namespace AssinaSeldetiaWEB.Tests
 					Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !(x is frmPrincipal));
 					if (f != null && f.GetType().Name == "MessageBoxForm")
 					{
-						if (!vistas.Add(f)) return;
+						// A box seen is marked on itself: a list of them would keep their owners from being collected.
+						if (f.Tag != null) return;
 						string texto = f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.Tag = texto;
 						caixas.Add(texto);
 						f.BeginInvoke((Action)(confirma != null && texto.Contains(confirma) ? (Action)f.AcceptButton.PerformClick : f.Close));
 					}
@@ -156,6 +157,40 @@ namespace AssinaSeldetiaWEB.Tests
 			{
 				new Login().AlterarSenha(login);
 			}
+		}
+
+		/// <summary>
+		/// The steps of a user who opens Alterar Senha Login, answers its warning, cancels and reloads the list. Under
+		/// Mono a dialog left to the finalizer lays itself out there with fonts already freed, and that exception ends
+		/// the program; the test host's own config (legacyUnhandledExceptionPolicy) swallows it, so the dialog must be
+		/// found disposed when the menu handler returns.
+		/// </summary>
+		[Fact]
+		public void NovaSenhaCanceladaAposAvisoEDescartadaAntesDaRecarga()
+		{
+			Ambiente.GarantirConfig(Ambiente.LoginExemplo());
+			WeakReference dialogo = null;
+			bool descartado = false;
+			int linhas = 0;
+			Executa(p =>
+			{
+				p.Show();
+				Chama(p, "menuAlterarSenha_Click", null, EventArgs.Empty);
+				descartado = ((Form)dialogo.Target).IsDisposed;
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+				Chama(p, "ListarDocumentos");
+				linhas = p.listView1.Items.Count;
+			}, f =>
+			{
+				if (!(f is frmNovaSenha)) return;
+				bool primeira = dialogo == null;
+				dialogo = new WeakReference(f);
+				(primeira ? f.AcceptButton : f.CancelButton).PerformClick();
+			});
+			Assert.Equal(new[] { "Atenção: O campo \"Senha Atual\" é obrigatório." }, caixas);
+			Assert.True(descartado, "o diálogo ficou para o finalizador");
+			Assert.Equal(3, linhas);
 		}
 
 		[Fact]
