@@ -17,7 +17,5 @@ csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWAR
 [ -d "$raiz/stubs/pki/out" ] || bash "$raiz/stubs/pki/gerar.sh"
 bash "$raiz/stubs/WSAssinaSeldeTia/iniciar.sh"
 
-# The program keeps a few files at Windows paths such as "c:\temp0.crl": under Mono they land in a "c:" folder of
-# the working folder, the install folder here.
-cd "$inst" && mkdir -p "c:"
+cd "$inst"
 exec mono "$exe" "$@"

@@ -328,9 +328,9 @@ namespace AssinaSeldetiaWEB
             cfg = AssinaSeldetiaWEBCore.DAO.Config.GetConfig(frmPrincipal.GetInstance().LoginAtivo.Id);
 
             TElCertificateRevocationList CRL = new TElCertificateRevocationList();
-            // Each distribution point gets its own file in the root of C:, so points do not
-            // overwrite each other. For example, indice 2 gives "c:\temp2.crl".
-            String fileNameLCR = "c:\\temp" + indice.ToString() + ".crl";
+            // Each distribution point gets its own file in the user's temp folder, so points do
+            // not overwrite each other. For example, indice 2 gives "temp2.crl".
+            String fileNameLCR = Path.GetTempPath() + "temp" + indice.ToString() + ".crl";
 
             if (fileNameLCR.Length > 0)
             {
@@ -365,14 +365,19 @@ namespace AssinaSeldetiaWEB
                     // is reported and swallowed, so the caller's loop goes on to the next point.
                     webClient.DownloadFile(DistributionPoint.Name.get_Names(0).UniformResourceIdentifier, fileNameLCR);
 
-                    FileStream LCR = new FileStream(fileNameLCR, FileMode.Open);
-                    CRL.LoadFromStream(LCR, 0);
-                    LCR.Close();
+                    using (FileStream LCR = new FileStream(fileNameLCR, FileMode.Open))
+                    {
+                        ValidaRetornoCRL(CRL.LoadFromStream(LCR, 0));
+                        LCR.Close();
+                    }
                 }
                 catch (Exception x)
                 {
                     System.Windows.Forms.MessageBox.Show("erro download LCR=" + x.Message);
                 }
+
+                if (CRL.IsPresent(certtoValidate))
+                    throw new Exception("Certificado está revogado pela Emissora");
             }
         }
 

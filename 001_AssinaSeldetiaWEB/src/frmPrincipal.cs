@@ -413,8 +413,8 @@ namespace AssinaSeldetiaWEB
             }
             catch (Exception ex)
             {
+                // RunWorkerCompleted closes the wait dialog on the form's thread.
                 bwDownloadToSign.CancelAsync();
-                waitFormDownload.Close();
                 MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -615,6 +615,7 @@ namespace AssinaSeldetiaWEB
                 dlgRequestPassword.ShowDialog();
                 if (dlgRequestPassword.DialogResult == DialogResult.Cancel)
                 {
+                    dlgRequestPassword.Dispose();
                     throw new System.Exception("A senha do certificado não foi informada!");
                 }
                 PassCert = dlgRequestPassword.tbInput.Text;
@@ -713,12 +714,12 @@ namespace AssinaSeldetiaWEB
                 CarregaArquivos CarregaArquivos = new CarregaArquivos(LoginAtivo, listView1, lblNumDocs, (Label)e.Argument, dtInicio, dtFim, CodigoDocumento);
                 CarregaArquivos.Execute();
             }
-            catch 
+            catch (Exception ex)
             {
-                // Any load error just closes the wait dialog. The list keeps whatever was filled
-                // before the failure.
+                // A load error is shown, and RunWorkerCompleted closes the wait dialog. The list
+                // keeps whatever was filled before the failure.
                 bw.CancelAsync();
-                waitForm.Close();
+                MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }

@@ -139,6 +139,7 @@ namespace AssinaSeldetiaWEBCore
                 if (!System.IO.Directory.Exists(tmpFolder))
                     Directory.CreateDirectory(tmpFolder);
 
+                _contador = 0;
                 _progressStatus.Minimum = 0;
                 _progressStatus.Value = 0;
                 _progressStatus.Maximum = listaDocumentoDTO.Count;

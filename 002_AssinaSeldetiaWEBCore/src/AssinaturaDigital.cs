@@ -238,6 +238,8 @@ namespace AssinaSeldetiaWEBCore
 
 
                     // Especifica quais dos certs em signingCertificate vai utilizar...
+                    if (X509KeyData.Certificate != null)
+                        storage.Add(X509KeyData.Certificate, false);
                     XAdESSigner.SigningCertificates = storage;
                     // The local clock time is recorded as the signing time.
                     XAdESSigner.SigningTime = System.DateTime.Now;

@@ -25,7 +25,8 @@ namespace AssinaSeldetiaWEBCore
             {
                 string caminho = "";
                 string subkey = @"SOFTWARE\SeldeTia\Assina SeldeTia Web";
-                caminho = (string)Registry.LocalMachine.OpenSubKey(subkey).GetValue("Caminho Inst");
+                using (RegistryKey chave = Registry.LocalMachine.OpenSubKey(subkey))
+                    caminho = (string)chave.GetValue("Caminho Inst");
                 if (caminho.EndsWith(@"\") == false)
                     caminho += @"\";
                 return caminho;
@@ -79,7 +80,8 @@ namespace AssinaSeldetiaWEBCore
             String subkey = @"SOFTWARE\SeldeTia\Assina SeldeTia Web";
             // The key is opened writable; a missing key or lack of write access surfaces as an
             // exception to the caller.
-            Registry.LocalMachine.OpenSubKey(subkey, true).SetValue("Verifica Base", verificaBase);
+            using (RegistryKey chave = Registry.LocalMachine.OpenSubKey(subkey, true))
+                chave.SetValue("Verifica Base", verificaBase);
         }
 
         /// <summary>

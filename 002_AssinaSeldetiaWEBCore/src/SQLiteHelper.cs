@@ -167,16 +167,16 @@ namespace AssinaSeldetiaWEBCore
         /// <returns>A SQLiteDataReader containing the results of the command</returns>
         public static SQLiteDataReader ExecuteReader(string connString, CommandType cmdType, string cmdText, params SQLiteParameter[] cmdParms)
         {
-            // On success the connection stays open inside the returned reader, and the caller must
-            // close the reader to release it. The connection is closed here only when preparation
-            // or execution fails.
+            // On success the connection stays open inside the returned reader, which closes it
+            // when the caller closes the reader. The connection is closed here when preparation or
+            // execution fails.
             SQLiteCommand cmd = new SQLiteCommand();
             SQLiteConnection conn = new SQLiteConnection(connString);
 
             try
             {
                 PrepareCommand(cmd, conn, null, cmdType, cmdText, cmdParms);
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                SQLiteDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
                
                 return rdr;
@@ -207,7 +207,7 @@ namespace AssinaSeldetiaWEBCore
             try
             {
                 PrepareCommand(cmd, conn, null, cmdType, cmdText, cmdParms);
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                SQLiteDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 
                 return rdr;
             }
@@ -319,7 +319,7 @@ namespace AssinaSeldetiaWEBCore
         /// <returns>a DataSet with the results of the command</returns>
         public static DataSet ExecuteDataSet(string connString, CommandType cmdType, string cmdText, params SQLiteParameter[] cmdParms)
         {
-            // On success the connection is never closed, because the reader is closed without a
+            // On success the connection is closed with the reader, which is opened with the
             // close-connection behavior.
             SQLiteCommand cmd = new SQLiteCommand();
             SQLiteConnection conn = new SQLiteConnection(connString);
@@ -327,7 +327,7 @@ namespace AssinaSeldetiaWEBCore
             try
             {
                 PrepareCommand(cmd, conn, null, cmdType, cmdText, cmdParms);
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                SQLiteDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
 
                 return converteDataReaderToDataSet(rdr);

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using Org.BouncyCastle.X509;
+using SBX509;
 
 namespace SBCRL
 {
@@ -22,6 +23,12 @@ namespace SBCRL
             try { Crl = new X509CrlParser().ReadCrl(b); }
             catch (Exception) { Crl = null; }
             return Crl == null ? ErroFormato : 0;
+        }
+
+        /// <summary>Whether the list names the certificate (false when no list was loaded).</summary>
+        public bool IsPresent(TElX509Certificate cert)
+        {
+            return Crl != null && Crl.IsRevoked(cert.Bc);
         }
     }
 }

@@ -32,7 +32,6 @@ namespace SBXMLAdESIntf
     {
         private const string XADES = "http://uri.etsi.org/01903/v1.3.2#";
         private XmlElement propriedades;
-        internal TElXMLSigner Signer;
 
         /// <summary>3 (the callers' value): XAdES 1.3.2, the only one written.</summary>
         public int XAdESVersion { get; set; }
@@ -43,15 +42,13 @@ namespace SBXMLAdESIntf
         public DateTime SigningTime { get; set; }
 
         /// <summary>
-        /// Makes the signed properties: SigningTime and SigningCertificate (the certificates of SigningCertificates,
-        /// or else the signing key's certificate; none for a bare key).
+        /// Makes the signed properties: SigningTime and SigningCertificate (the certificates of SigningCertificates;
+        /// none when it is empty).
         /// </summary>
         public void Generate()
         {
             List<TElX509Certificate> l = new List<TElX509Certificate>();
             for (int i = 0; SigningCertificates != null && i < SigningCertificates.Count; i++) l.Add(SigningCertificates.get_Certificates(i));
-            TElXMLKeyInfoX509Data x = Signer.KeyData as TElXMLKeyInfoX509Data;
-            if (l.Count == 0 && x != null) l.Add(x.Certificate);
             StringBuilder certs = new StringBuilder();
             foreach (TElX509Certificate e in l)
             {

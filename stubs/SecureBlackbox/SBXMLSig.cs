@@ -50,7 +50,7 @@ namespace SBXMLSig
         public TElXAdESSigner XAdESProcessor
         {
             get { return xades; }
-            set { xades = value; value.Signer = this; }
+            set { xades = value; }
         }
 
         /// <summary>Sets the references on a SignedXml of the first one's document (SignedXml digests them as it signs).</summary>

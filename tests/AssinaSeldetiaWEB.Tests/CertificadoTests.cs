@@ -46,9 +46,7 @@ namespace AssinaSeldetiaWEB.Tests
 		[Fact]
 		public void DialogoListaAssinanteDoRepositorioAceitaPfxEBaixaLCR()
 		{
-			// AtualizaLCR writes "c:\temp0.crl": on Mono that is temp0.crl in a folder "c:" of the working folder.
-			string lcr = "c:\\temp0.crl";
-			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(lcr)));
+			string lcr = Path.GetTempPath() + "temp0.crl";
 			File.Delete(lcr);
 			DialogResult senhaErrada = DialogResult.None, pfxBom = DialogResult.None;
 			string usos = null, nome = null;
@@ -74,13 +72,15 @@ namespace AssinaSeldetiaWEB.Tests
 				pfxBom = d.DialogResult;
 				nome = d.GetFCertificate.SubjectName.CommonName;
 				Chama(d, "button5_Click", null, EventArgs.Empty);
+				Campo<TextBox>(d, "txtCertificadoPFX").Text = Pfx("revoked.pfx");
+				Chama(d, "button5_Click", null, EventArgs.Empty);
 				d.Dispose();
 				frmPrincipal.GetInstance().Dispose();
 				typeof(frmPrincipal).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			});
 			Assert.Contains("PrivateKey : Available KeyUsage :Digital Signitare, Non-repudiation", usos);
 			Assert.Equal(DialogResult.Abort, senhaErrada);
-			Assert.Equal(new[] { "Senha inválida foi especificada. Certificado não pode decifrar." }, caixas);
+			Assert.Equal(new[] { "Senha inválida foi especificada. Certificado não pode decifrar.", "Certificado está revogado pela Emissora" }, caixas);
 			Assert.Equal(DialogResult.OK, pfxBom);
 			Assert.Equal(NOME, nome);
 			Assert.Equal(File.ReadAllBytes(Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "lcr", "ac-teste.crl")), File.ReadAllBytes(lcr));

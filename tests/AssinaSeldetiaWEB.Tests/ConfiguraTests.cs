@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AssinaSeldetiaWEBCore.DAO;
@@ -38,6 +40,15 @@ namespace AssinaSeldetiaWEB.Tests
 		private static T C<T>(Form f, string nome) where T : Control
 		{
 			return (T)f.Controls.Find(nome, true)[0];
+		}
+
+		/// <summary>How many descriptors of this process point at the database file.</summary>
+		private static int AbertosNoBanco()
+		{
+			Process ls = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { UseShellExecute = false, RedirectStandardOutput = true });
+			string saida = ls.StandardOutput.ReadToEnd();
+			ls.WaitForExit();
+			return saida.Split('\n').Count(l => l.EndsWith("SLAssinaWEB.sqlite"));
 		}
 
 		[Fact]
@@ -86,7 +97,10 @@ namespace AssinaSeldetiaWEB.Tests
 			Chamar(g, "btnOK_Click");
 
 			Assert.Equal(DialogResult.OK, g.DialogResult);
+			int abertos = AbertosNoBanco();
 			ConfigInfo c = Config.GetConfig(login.Id);
+			// The reader closes its connection: the read leaves no handle on the database.
+			Assert.Equal(abertos, AbertosNoBanco());
 			Assert.True(c.SelecionaCertificado);
 			Assert.Equal("WIN", c.TipoCertificado);
 			Assert.Equal(ASSINANTE, c.NomeCertificado);

@@ -61,9 +61,10 @@ namespace AssinaSeldetiaWEB.Tests
 		[Fact]
 		public void EnviarLaudosEntregaOPdfAssinadoEApagaOArquivoLocal()
 		{
-			string local = Configuracoes.GetPathAssinados() + "L1002.PDF";
+			string local = Configuracoes.GetPathAssinados() + "L1002.PDF", recusado = Configuracoes.GetPathAssinados() + "L9999.PDF";
 			byte[] pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n% teste " + Guid.NewGuid() + "\n%%EOF\n");
 			File.WriteAllBytes(local, pdf);
+			File.WriteAllBytes(recusado, pdf);
 			LoginInfo ativo = login;
 			Assert.Empty(Ambiente.Caixas(() =>
 			{
@@ -72,11 +73,14 @@ namespace AssinaSeldetiaWEB.Tests
 				envio.LabelStatus = new Label();
 				envio.ProgressStatus = new ProgressBar();
 				envio.LoginAtivo = ativo;
-				envio.ListaDocumentos = new List<DocumentoDTO> { new DocumentoDTO { IdDocumento = 1002, CodigoDocumento = "L1002" } };
+				envio.ListaDocumentos = new List<DocumentoDTO> { new DocumentoDTO { IdDocumento = 9999, CodigoDocumento = "L9999" },
+					new DocumentoDTO { IdDocumento = 1002, CodigoDocumento = "L1002" } };
 				envio.Execute();
 			}));
 			Assert.Equal(pdf, File.ReadAllBytes(Path.Combine(Ambiente.Stubs, "WSAssinaSeldeTia", "App_Data", "recebidos", "CLI001_1002.pdf")));
 			Assert.False(File.Exists(local));
+			// The service refused 9999 ("não encontrado"): its signed file stays to be sent again.
+			Assert.True(File.Exists(recusado));
 		}
 	}
 }

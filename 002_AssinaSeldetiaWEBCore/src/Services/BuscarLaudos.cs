@@ -151,6 +151,7 @@ namespace AssinaSeldetiaWEBCore.Services
 
                 int qtde = listaDocumentos.Count;
                 _contador = 0;
+                _contador_convertidos = 0;
 
                 _progressStatus.Minimum = 0;
                 _progressStatus.Maximum = qtde;

@@ -61,6 +61,11 @@ namespace AssinaSeldetiaWEBCore.Services
                     item.SubItems.Add(node.Attributes["codigose"].Value);
                     item.SubItems.Add(node.Attributes["codigors"].Value);
                 }
+                else
+                {
+                    erro = "Estrutura do arquivo invalida.";
+                    return false;
+                }
 
                 FileInfo fi = new FileInfo(nomeCompleto);
                 item.SubItems.Add(fi.LastWriteTime.ToUniversalTime().ToString());
@@ -127,8 +132,9 @@ namespace AssinaSeldetiaWEBCore.Services
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                erro = ex.TargetSite + " : " + ex.Message;
                 return false;
             }
         }
@@ -167,8 +173,9 @@ namespace AssinaSeldetiaWEBCore.Services
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                erro = ex.TargetSite + " : " + ex.Message;
                 return false;
             }
         }
@@ -207,8 +214,9 @@ namespace AssinaSeldetiaWEBCore.Services
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                erro = ex.TargetSite + " : " + ex.Message;
                 return false;
             }
         }

@@ -232,9 +232,12 @@ namespace AssinaSeldetiaWEBCore.Services
                     wlog = log.CreateText();
                 }
 
-                wlog.WriteLine(logexec.ToString());
-                wlog.Flush();
-                wlog.Close();
+                using (wlog)
+                {
+                    wlog.WriteLine(logexec.ToString());
+                    wlog.Flush();
+                    wlog.Close();
+                }
                 log = null;
 
             }

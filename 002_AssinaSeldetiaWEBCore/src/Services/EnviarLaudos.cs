@@ -143,10 +143,7 @@ namespace AssinaSeldetiaWEBCore.Services
                          {                            
                              _logexec.AppendLine(_erro);
 
-                            // The file is deleted whether or not the send succeeded, so a document
-                            // that failed is not left in this folder to be sent again.
-                            File.Delete(filename);
-
+                            // The signed file is kept when the send fails, so it is not lost.
                          }
                          else
                          {
