@@ -107,6 +107,12 @@ namespace AssinaSeldetiaWEB.Tests
 			return Config.GetConfig(login.Id);
 		}
 
+		/// <summary>The text of a message box (Mono's MessageBoxForm keeps it in a private field).</summary>
+		public static string TextoDaCaixa(Form caixa)
+		{
+			return (string)caixa.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(caixa);
+		}
+
 		/// <summary>Runs acao on its own STA thread; each message box it opens is closed (not "Sim"/OK) and its text returned.</summary>
 		public static System.Collections.Generic.List<string> Caixas(Action acao)
 		{
@@ -120,7 +126,7 @@ namespace AssinaSeldetiaWEB.Tests
 					foreach (Form f in Application.OpenForms)
 						if (f.GetType().Name == "MessageBoxForm")
 						{
-							caixas.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
+							caixas.Add(TextoDaCaixa(f));
 							f.Close();
 							break;
 						}

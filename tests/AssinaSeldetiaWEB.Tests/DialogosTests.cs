@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using AssinaSeldetiaWEBCore.DAO;
 using AssinaSeldetiaWEBCore.Util;
@@ -42,7 +41,7 @@ namespace AssinaSeldetiaWEB.Tests
 					{
 						// A box seen is marked on itself: a list of them would keep their owners from being collected.
 						if (f.Tag != null) return;
-						string texto = f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						string texto = f.Text + ": " + Ambiente.TextoDaCaixa(f);
 						f.Tag = texto;
 						caixas.Add(texto);
 						f.BeginInvoke((Action)(confirma != null && texto.Contains(confirma) ? (Action)f.AcceptButton.PerformClick : f.Close));
