@@ -8,11 +8,11 @@ export MONO_IOMAP=all
 inst="${ASSINA_INST:-$raiz/install}"
 mkdir -p "$inst"
 
-exe="$raiz/001_AssinaSeldetiaWEB/bin/Debug/net48/AssinaSeldetiaWEB.exe"
-[ -f "$exe" ] || dotnet build "$raiz/001_AssinaSeldetiaWEB" -v q -nologo >/dev/null
+exe="$raiz/AssinaSeldetiaWEB/bin/Debug/net48/AssinaSeldetiaWEB.exe"
+[ -f "$exe" ] || dotnet build "$raiz/AssinaSeldetiaWEB" -v q -nologo >/dev/null
 
 csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\SeldeTia\\Assina SeldeTia Web\"); k.SetValue(\"Caminho Inst\", \"$inst\"); k.SetValue(\"Versao\", \"${ASSINA_VERSAO:-1.0.0}\"); k.Close();"
-[ -f "$inst/SLAssinaWEB.sqlite" ] || sqlite3 "$inst/SLAssinaWEB.sqlite" < "$raiz/002_AssinaSeldetiaWEBCore/SLAssinaWEB.sql"
+[ -f "$inst/SLAssinaWEB.sqlite" ] || sqlite3 "$inst/SLAssinaWEB.sqlite" < "$raiz/AssinaSeldetiaWEBCore/SLAssinaWEB.sql"
 
 [ -d "$raiz/stubs/pki/out" ] || bash "$raiz/stubs/pki/gerar.sh"
 bash "$raiz/stubs/WSAssinaSeldeTia/iniciar.sh"
