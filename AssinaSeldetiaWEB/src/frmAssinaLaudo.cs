@@ -324,8 +324,7 @@ namespace AssinaSeldetiaWEB
             NetworkCredential nCr;
             WebProxy wpProxy;
 
-            AssinaSeldetiaWEBCore.DAO.ConfigInfo cfg = new AssinaSeldetiaWEBCore.DAO.ConfigInfo();
-            cfg = AssinaSeldetiaWEBCore.DAO.Config.GetConfig(frmPrincipal.GetInstance().LoginAtivo.Id);
+            AssinaSeldetiaWEBCore.DAO.ConfigInfo cfg = AssinaSeldetiaWEBCore.DAO.Config.GetConfig(frmPrincipal.GetInstance().LoginAtivo.Id);
 
             TElCertificateRevocationList CRL = new TElCertificateRevocationList();
             // Each distribution point gets its own file in the user's temp folder, so points do

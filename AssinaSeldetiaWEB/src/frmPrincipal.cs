@@ -148,8 +148,7 @@ namespace AssinaSeldetiaWEB
         #region "Private Methods"
         private void VerificaConfiguração()
         {
-            ConfigInfo cinfo = new ConfigInfo();
-            cinfo = Config.GetConfig(LoginAtivo.Id);
+            ConfigInfo cinfo = Config.GetConfig(LoginAtivo.Id);
 
             // With no saved configuration the user must configure first. Nothing else in this
             // check runs.
@@ -447,8 +446,7 @@ namespace AssinaSeldetiaWEB
 
                 TElX509Certificate xCert = new TElX509Certificate();
 
-                ConfigInfo cinfo = new ConfigInfo();
-                cinfo = Config.GetConfig(this._loginAtivo.Id);
+                ConfigInfo cinfo = Config.GetConfig(this._loginAtivo.Id);
 
                 if (cinfo == null)
                 {

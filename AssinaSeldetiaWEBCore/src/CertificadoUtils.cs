@@ -27,7 +27,7 @@ namespace AssinaSeldetiaWEBCore
             sMsg.Clear();
 
             bool cer_valid = false;
-            bool cer_ca;
+            bool cer_entidadeFinal;
             bool cer_hasCRLlist;
 
             int r = 0;
@@ -87,7 +87,7 @@ namespace AssinaSeldetiaWEBCore
                 return false;
             }
 
-            cer_ca = false;
+            cer_entidadeFinal = false;
             cer_valid = false;
             cer_hasCRLlist = false;
 
@@ -97,15 +97,14 @@ namespace AssinaSeldetiaWEBCore
             if (exts.KeyUsage.DigitalSignature && exts.KeyUsage.NonRepudiation)
                 cer_valid = true;
 
-            // cer_ca is set when the certificate is not a CA. If it stays false, the "não é de
-            // entidade final" message results.
+            // If cer_entidadeFinal stays false, the "não é de entidade final" message results.
             if (!exts.BasicConstraints.CA)
-                cer_ca = true;
+                cer_entidadeFinal = true;
 
             if (exts.CRLDistributionPoints.Count > 0)
                 cer_hasCRLlist = true;
 
-            if (!cer_ca)
+            if (!cer_entidadeFinal)
             {
                 sMsg.Append("Certificado '");
                 sMsg.Append(certificate.SubjectName.CommonName);

@@ -97,10 +97,10 @@ namespace AssinaSeldetiaWEBCore
 
             try
             {
-                XmlDocument xmlBond = new XmlDocument();
-                xmlBond.LoadXml(xmlerro);
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.LoadXml(xmlerro);
 
-                XmlNode xl = xmlBond.GetElementsByTagName("erro")[0];
+                XmlNode xl = xmlDoc.GetElementsByTagName("erro")[0];
 
                 codigo = Int32.Parse(xl["codigo"].InnerText);
                 Erro = xl["mensagem"].InnerXml;

@@ -19,9 +19,7 @@ namespace AssinaSeldetiaWEBCore
             {
                  _instanceWS = new webreference.ServicoAssinaSeldeTia();
 
-                DAO.ConfigInfo configuracoes = new DAO.ConfigInfo();
-                
-                configuracoes = DAO.Config.GetConfig(id_usuario);
+                DAO.ConfigInfo configuracoes = DAO.Config.GetConfig(id_usuario);
 
                 if (configuracoes.UsarProxy)
                 {

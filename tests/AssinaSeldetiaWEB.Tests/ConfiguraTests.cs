@@ -22,7 +22,7 @@ namespace AssinaSeldetiaWEB.Tests
 			Ambiente.Preparar();
 			login = Ambiente.LoginExemplo();
 			frmPrincipal.GetInstance().SetaLoginAtivo(login);
-			new Config().ExcluirLog(login.Id);
+			new Config().Excluir(login.Id);
 		}
 
 		private static void Chamar(frmConfigura f, string metodo)

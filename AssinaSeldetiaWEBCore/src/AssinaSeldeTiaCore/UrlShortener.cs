@@ -43,8 +43,7 @@ namespace AssinaSeldeTiaCore
                 if (IsShortUrl(url))
                 {
                     // Already a short URL: return the expanded long URL
-                    string shortUrlToExpand = url;
-                    var expandUrlRequest = service.Url.Get(shortUrlToExpand);
+                    var expandUrlRequest = service.Url.Get(url);
                     var expandUrlResponse = expandUrlRequest.Execute();
 
                     var longUrl = expandUrlResponse.LongUrl;

@@ -295,7 +295,7 @@ namespace AssinaSeldetiaWEBCore.DAO
         /// <summary>
         /// Deletes the settings row with this id, using DELETE_CONFIG.
         /// </summary>
-        public void ExcluirLog(int id)
+        public void Excluir(int id)
         {
             SQLiteParameter[] dataParameters = new SQLiteParameter[] {
                                                                         new SQLiteParameter(PARM_ID, DbType.Int32)

@@ -259,9 +259,8 @@ namespace AssinaSeldetiaWEBCore.Services
                 pdfConverter.PdfDocumentOptions.BottomMargin = 0;
 
                 pdfConverter.LicenseKey = "YOUR_EXPERTPDF_LICENSE_KEY";
-                string urlDocumento = arquivoNomeHtml;
 
-                byte[] pdfbytes = pdfConverter.GetPdfBytesFromUrl(urlDocumento);
+                byte[] pdfbytes = pdfConverter.GetPdfBytesFromUrl(arquivoNomeHtml);
 
                 File.WriteAllBytes(arquivoNomePDF, pdfbytes);
 
@@ -279,11 +278,10 @@ namespace AssinaSeldetiaWEBCore.Services
         {
             List<DocumentoDTO> lista = new List<DocumentoDTO>();
 
-            foreach (var item in listViewItemCollection)
+            foreach (ListViewItem it in listViewItemCollection)
             {
-                if (((ListViewItem)item).Checked == true)
+                if (it.Checked == true)
                 {
-                    var it = ((ListViewItem)item);
                     DocumentoDTO doc = new DocumentoDTO();
 
                     doc.Cliente = _loginAtivo.Chave;
@@ -383,8 +381,7 @@ namespace AssinaSeldetiaWEBCore.Services
                 Directory.CreateDirectory(SaveFilePath);
                 fs = File.Open(SaveFilePath + Name, FileMode.Create, FileAccess.Write);
 
-                long tamanho = Content.Length;
-                fs.Write(Content, 0, Convert.ToInt32(tamanho));
+                fs.Write(Content, 0, Content.Length);
                 fs.Flush();
 
                 return true;

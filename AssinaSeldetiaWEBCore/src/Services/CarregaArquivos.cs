@@ -39,7 +39,7 @@ namespace AssinaSeldetiaWEBCore.Services
 
             string versao = Configuracoes.PegaVersaoApp();
 
-            string xml = "";
+            string listaJSON = "";
             int itPendentes = 0;
             int itAssinados = 0;
 
@@ -71,7 +71,7 @@ namespace AssinaSeldetiaWEBCore.Services
 
                 var listaDOC = new List<DocumentoDTO>();
 
-                if (!ws.GetInstance(_login.Id).RecebeListaArquivoJSON(tkn,_login.Chave, _login.Senha, _dataInicio.ToString("yyyy/MM/dd"), _dataFim.ToString("yyyy/MM/dd"),_codDoc.Trim(), ref xml, ref erro))
+                if (!ws.GetInstance(_login.Id).RecebeListaArquivoJSON(tkn,_login.Chave, _login.Senha, _dataInicio.ToString("yyyy/MM/dd"), _dataFim.ToString("yyyy/MM/dd"),_codDoc.Trim(), ref listaJSON, ref erro))
                 {
                     _listview.BeginUpdate();
                     _listview.Items.Clear();
@@ -85,11 +85,7 @@ namespace AssinaSeldetiaWEBCore.Services
                     var serializer = new JavaScriptSerializer();
                     serializer.MaxJsonLength = Int32.MaxValue - 3;
 
-                    var listaDOC2 = new List<DocumentoDTO>();
-
-                    listaDOC2 = serializer.Deserialize<List<DocumentoDTO>>(xml);
-
-                    listaDOC = listaDOC2;
+                    listaDOC = serializer.Deserialize<List<DocumentoDTO>>(listaJSON);
                     listaDOC.Sort((x, y) => x.IdDocumento.CompareTo(y.IdDocumento));
                 }
 

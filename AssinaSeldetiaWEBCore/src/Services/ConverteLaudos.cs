@@ -191,10 +191,8 @@ namespace AssinaSeldetiaWEBCore.Services
                 string url = doc.Url; // ja contem o link total do documento
 
                 byte[] pdfBuffer = pdfConverter.GetPdfBytesFromUrl(url);
-                MemoryStream msReport = new MemoryStream(pdfBuffer);
                 File.WriteAllBytes(pathdestino, pdfBuffer);
                 pdfBuffer = null;
-                msReport.Dispose();
             }
             catch (Exception ex)
             {
@@ -219,7 +217,7 @@ namespace AssinaSeldetiaWEBCore.Services
                 // cria o nome do arquivo
                 FileInfo log = new FileInfo(_logpath + _logfile);
 
-                StreamWriter wlog = default(StreamWriter);
+                StreamWriter wlog = null;
 
                 // With append, lines are added to the existing file; otherwise the file is
                 // truncated and restarted.

@@ -39,11 +39,10 @@ namespace AssinaSeldetiaWEBCore.Services
             {
 
                 Login datalogin = new Login();
-                LoginInfo datainfo = new LoginInfo();
 
                 // The stored credentials for _login supply the key and password used to
                 // authenticate.
-                datainfo = datalogin.ObterLoginPeloChave(_login);
+                LoginInfo datainfo = datalogin.ObterLoginPeloChave(_login);
 
                 chave = datainfo.Chave;
                 senha = datainfo.Senha;

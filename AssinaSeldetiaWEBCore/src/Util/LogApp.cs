@@ -16,10 +16,10 @@ namespace AssinaSeldetiaWEBCore.Util
         {
             try
             {
-                string dirLOG = LOGPATH + LOGFILE;
+                string arquivoLOG = LOGPATH + LOGFILE;
                 DirectoryInfo dirinfo = new DirectoryInfo(LOGPATH);
                 if (!dirinfo.Exists) dirinfo.Create();
-                FileInfo fi = new System.IO.FileInfo(dirLOG);
+                FileInfo fi = new System.IO.FileInfo(arquivoLOG);
                 System.IO.StreamWriter sw;
                 if (append == true)
                 {
@@ -59,7 +59,7 @@ namespace AssinaSeldetiaWEBCore.Util
                 Log log = new Log();
                 // Only the file name is kept here, while GeraLogTransacao stores arquivo exactly
                 // as passed.
-                LogInfo loginfo = new LogInfo(0, login.Id, DateTime.Now, certificado, Path.GetFileName(arquivo), "ERRO", erro); ;
+                LogInfo loginfo = new LogInfo(0, login.Id, DateTime.Now, certificado, Path.GetFileName(arquivo), "ERRO", erro);
                 // The database insert comes first; if it throws, no XML entry is written for this
                 // event.
                 log.Incluir(loginfo);
@@ -91,7 +91,7 @@ namespace AssinaSeldetiaWEBCore.Util
             }
         }
 
-        private static void GravaLogXML(LogInfo log, string usuario, string servico)
+        private static void GravaLogXML(LogInfo log, string usuario, string certificado)
         {
             XmlDocument xmlDoc = new XmlDocument();
 

@@ -218,8 +218,6 @@ namespace AssinaSeldetiaWEBCore.Util
 
             SuporteXML.IncluiNOrsexame(ref xmlDoc);
 
-            XmlNode node = xmlDoc.DocumentElement;
-
             return xmlDoc;
         }
 
@@ -260,11 +258,11 @@ namespace AssinaSeldetiaWEBCore.Util
 
         public static XmlNode CriaNOinfors(XmlDocument xmlDoc)
         {
-            XmlElement nono = xmlDoc.CreateElement("infors");
-            nono.SetAttribute("tipoinfors", "");
+            XmlElement noinfors = xmlDoc.CreateElement("infors");
+            noinfors.SetAttribute("tipoinfors", "");
             XmlElement textoinfors = xmlDoc.CreateElement("textoinfors");
-            nono.AppendChild(textoinfors);
-            return nono;
+            noinfors.AppendChild(textoinfors);
+            return noinfors;
         }
 
         #endregion
