@@ -63,7 +63,7 @@ namespace AssinaSeldetiaWEB
             principal.PreparaLViewlog(TipoJanela);
             foreach (LogInfo log in logs)
             {
-                ListViewItem item = principal.listView1.Items.Add("");
+                ListViewItem item = principal.lvwDocumentos.Items.Add("");
                 item.SubItems.Add(log.Data.ToString("dd/MM/yyyy HH:mm"));
                 item.SubItems.Add(log.Arquivo);
                 item.SubItems.Add(log.Certificado);

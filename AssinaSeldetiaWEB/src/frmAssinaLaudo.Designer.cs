@@ -4,17 +4,17 @@ namespace AssinaSeldetiaWEB
     {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.Button button6;
+        private System.Windows.Forms.Button btnProcurarPFX;
         private System.Windows.Forms.TextBox txtSenhaCertificadoPFX;
         private System.Windows.Forms.TextBox txtCertificadoPFX;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.CheckBox chkCertificadoPFX;
-        private System.Windows.Forms.Button button5;
+        private System.Windows.Forms.Button btnLCR;
         private System.Windows.Forms.Button btnAtualizar;
         private System.Windows.Forms.Button btnExibirCertificado;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button btnAssinar;
+        private System.Windows.Forms.Button btnFechar;
         private System.Windows.Forms.ListView lvCertificados;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
@@ -45,17 +45,17 @@ namespace AssinaSeldetiaWEB
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.imageListAssina = new System.Windows.Forms.ImageList(this.components);
-            this.button6 = new System.Windows.Forms.Button();
+            this.btnProcurarPFX = new System.Windows.Forms.Button();
             this.txtSenhaCertificadoPFX = new System.Windows.Forms.TextBox();
             this.txtCertificadoPFX = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.chkCertificadoPFX = new System.Windows.Forms.CheckBox();
-            this.button5 = new System.Windows.Forms.Button();
+            this.btnLCR = new System.Windows.Forms.Button();
             this.btnAtualizar = new System.Windows.Forms.Button();
             this.btnExibirCertificado = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btnAssinar = new System.Windows.Forms.Button();
+            this.btnFechar = new System.Windows.Forms.Button();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
@@ -65,13 +65,13 @@ namespace AssinaSeldetiaWEB
             this.groupBox1.BackColor = System.Drawing.Color.Transparent;
             this.groupBox1.Controls.Add(this.lblKeyUsage);
             this.groupBox1.Controls.Add(this.lvCertificados);
-            this.groupBox1.Controls.Add(this.button6);
+            this.groupBox1.Controls.Add(this.btnProcurarPFX);
             this.groupBox1.Controls.Add(this.txtSenhaCertificadoPFX);
             this.groupBox1.Controls.Add(this.txtCertificadoPFX);
             this.groupBox1.Controls.Add(this.label2);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.chkCertificadoPFX);
-            this.groupBox1.Controls.Add(this.button5);
+            this.groupBox1.Controls.Add(this.btnLCR);
             this.groupBox1.Controls.Add(this.btnAtualizar);
             this.groupBox1.Controls.Add(this.btnExibirCertificado);
             this.groupBox1.Location = new System.Drawing.Point(7, 4);
@@ -140,16 +140,16 @@ namespace AssinaSeldetiaWEB
             this.imageListAssina.Images.SetKeyName(0, "cd.jpg");
             this.imageListAssina.Images.SetKeyName(1, "icp.jpg");
             // 
-            // button6
+            // btnProcurarPFX
             // 
-            this.button6.Location = new System.Drawing.Point(474, 276);
-            this.button6.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.button6.Name = "button6";
-            this.button6.Size = new System.Drawing.Size(28, 23);
-            this.button6.TabIndex = 11;
-            this.button6.Text = "...";
-            this.button6.UseVisualStyleBackColor = true;
-            this.button6.Click += new System.EventHandler(this.button6_Click);
+            this.btnProcurarPFX.Location = new System.Drawing.Point(474, 276);
+            this.btnProcurarPFX.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.btnProcurarPFX.Name = "btnProcurarPFX";
+            this.btnProcurarPFX.Size = new System.Drawing.Size(28, 23);
+            this.btnProcurarPFX.TabIndex = 11;
+            this.btnProcurarPFX.Text = "...";
+            this.btnProcurarPFX.UseVisualStyleBackColor = true;
+            this.btnProcurarPFX.Click += new System.EventHandler(this.btnProcurarPFX_Click);
             // 
             // txtSenhaCertificadoPFX
             // 
@@ -200,16 +200,16 @@ namespace AssinaSeldetiaWEB
             this.chkCertificadoPFX.UseVisualStyleBackColor = true;
             this.chkCertificadoPFX.CheckedChanged += new System.EventHandler(this.chkCertificadoPFX_CheckedChanged);
             // 
-            // button5
+            // btnLCR
             // 
-            this.button5.Location = new System.Drawing.Point(295, 211);
-            this.button5.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.button5.Name = "button5";
-            this.button5.Size = new System.Drawing.Size(63, 27);
-            this.button5.TabIndex = 5;
-            this.button5.Text = "&LCR";
-            this.button5.UseVisualStyleBackColor = true;
-            this.button5.Click += new System.EventHandler(this.button5_Click);
+            this.btnLCR.Location = new System.Drawing.Point(295, 211);
+            this.btnLCR.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.btnLCR.Name = "btnLCR";
+            this.btnLCR.Size = new System.Drawing.Size(63, 27);
+            this.btnLCR.TabIndex = 5;
+            this.btnLCR.Text = "&LCR";
+            this.btnLCR.UseVisualStyleBackColor = true;
+            this.btnLCR.Click += new System.EventHandler(this.btnLCR_Click);
             // 
             // btnAtualizar
             // 
@@ -220,7 +220,7 @@ namespace AssinaSeldetiaWEB
             this.btnAtualizar.TabIndex = 4;
             this.btnAtualizar.Text = "&Atualizar";
             this.btnAtualizar.UseVisualStyleBackColor = true;
-            this.btnAtualizar.Click += new System.EventHandler(this.button4_Click);
+            this.btnAtualizar.Click += new System.EventHandler(this.btnAtualizar_Click);
             // 
             // btnExibirCertificado
             // 
@@ -233,27 +233,27 @@ namespace AssinaSeldetiaWEB
             this.btnExibirCertificado.UseVisualStyleBackColor = true;
             this.btnExibirCertificado.Click += new System.EventHandler(this.btnExibirCertificado_Click);
             // 
-            // button1
+            // btnAssinar
             // 
-            this.button1.Location = new System.Drawing.Point(187, 360);
-            this.button1.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 27);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "&Assinar";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnAssinar.Location = new System.Drawing.Point(187, 360);
+            this.btnAssinar.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.btnAssinar.Name = "btnAssinar";
+            this.btnAssinar.Size = new System.Drawing.Size(75, 27);
+            this.btnAssinar.TabIndex = 1;
+            this.btnAssinar.Text = "&Assinar";
+            this.btnAssinar.UseVisualStyleBackColor = true;
+            this.btnAssinar.Click += new System.EventHandler(this.btnAssinar_Click);
             // 
-            // button2
+            // btnFechar
             // 
-            this.button2.Location = new System.Drawing.Point(268, 360);
-            this.button2.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 27);
-            this.button2.TabIndex = 2;
-            this.button2.Text = "&Fechar";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btnFechar.Location = new System.Drawing.Point(268, 360);
+            this.btnFechar.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.btnFechar.Name = "btnFechar";
+            this.btnFechar.Size = new System.Drawing.Size(75, 27);
+            this.btnFechar.TabIndex = 2;
+            this.btnFechar.Text = "&Fechar";
+            this.btnFechar.UseVisualStyleBackColor = true;
+            this.btnFechar.Click += new System.EventHandler(this.btnFechar_Click);
             // 
             // openFileDialog1
             // 
@@ -265,8 +265,8 @@ namespace AssinaSeldetiaWEB
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(190, 224, 222);
             this.ClientSize = new System.Drawing.Size(531, 399);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnFechar);
+            this.Controls.Add(this.btnAssinar);
             this.Controls.Add(this.groupBox1);
             this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

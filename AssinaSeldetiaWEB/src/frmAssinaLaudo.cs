@@ -76,7 +76,7 @@ namespace AssinaSeldetiaWEB
             WinCertStorage.SystemStores.Text = "MY";
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnFechar_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             this.Close();
@@ -136,7 +136,7 @@ namespace AssinaSeldetiaWEB
 
                     aux = new ListViewItem();
                     // The Tag carries the certificate object. The selection handler and
-                    // button1_Click read it back from here.
+                    // btnAssinar_Click read it back from here.
                     aux.Tag = Certificado;
                     aux.ImageIndex = 1;
                     // The serial text is the value saved as WINCertificateSN and searched for on
@@ -176,7 +176,7 @@ namespace AssinaSeldetiaWEB
             lvCertificados.EndUpdate();
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void btnAtualizar_Click(object sender, EventArgs e)
         {
             ListarCertificados();
         }
@@ -211,7 +211,7 @@ namespace AssinaSeldetiaWEB
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnAssinar_Click(object sender, EventArgs e)
         {
             if (chkCertificadoPFX.Checked)
             {
@@ -279,7 +279,7 @@ namespace AssinaSeldetiaWEB
             }
         }
 
-        private void button6_Click(object sender, EventArgs e)
+        private void btnProcurarPFX_Click(object sender, EventArgs e)
         {
             if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
             {
@@ -287,7 +287,7 @@ namespace AssinaSeldetiaWEB
             }
         }
 
-        private void button5_Click(object sender, EventArgs e)
+        private void btnLCR_Click(object sender, EventArgs e)
         {
             try
             {

@@ -52,7 +52,7 @@ namespace AssinaSeldetiaWEB
         private System.Windows.Forms.MenuItem menuAlterarSenha;
         private System.Windows.Forms.MenuItem menuFechar;
         private System.Windows.Forms.MenuItem menuVisualizar;
-        private System.Windows.Forms.MenuItem menuCadastrar;
+        private System.Windows.Forms.MenuItem menuAssinarDocumentos;
         private System.Windows.Forms.MenuItem menuSeparator2;
         private System.Windows.Forms.MenuItem menuSeparator6;
         private System.Windows.Forms.MenuItem menuVerAtualizacao;
@@ -61,29 +61,29 @@ namespace AssinaSeldetiaWEB
         private System.Windows.Forms.MenuItem menuSobre;
         private System.Windows.Forms.ToolTip ToolTip1;
         public ListViewColumnSorter lvwColumnSorter;
-        public bool bFistTime;
+        public bool bFirstTime;
         internal System.Windows.Forms.ImageList ImageList1;
         private ContextMenu cmLogErro;
         private MenuItem mItemExcluirLogErro;
         private ToolBar toolBarPrincipal;
         private ToolBarButton toolBarSeparator1;
         private ToolBarButton toolBarSeparator2;
-        private ToolBarButton toolBarButton3;
-        public ToolBarButton toolBarButton4;
-        public System.Windows.Forms.ListView listView1;
+        private ToolBarButton toolBarErros;
+        public ToolBarButton toolBarAtualizarLista;
+        public System.Windows.Forms.ListView lvwDocumentos;
         /// <summary>
         /// The list starts filtered to the current month until the filter dialog changes the range.
         /// </summary>
         private DateTime dtFim = SuporteData.GetEndOfCurrentMonth(); 
         private DateTime dtInicio = SuporteData.GetStartOfCurrentMonth();
         private string CodigoDocumento = string.Empty;
-        private ToolBarButton toolBarButton10;
-        private MenuItem menuItem1;
+        private ToolBarButton toolBarFechar;
+        private MenuItem menuExibir;
         private MenuItem menuUltimaExecucao;
         private MenuItem menuDocumentosTransacionados;
         private MenuItem menuErros;
-        private MenuItem menuItem2;
-        private MenuItem menuItem3;
+        private MenuItem menuConfigurar;
+        private MenuItem menuSeparator3;
         /// <summary>
         /// One shared form instance. The workers and CloseForm reach the form through it.
         /// </summary>
@@ -116,16 +116,16 @@ namespace AssinaSeldetiaWEB
 
             SBUtils.__Global.SetLicenseKey("YOUR_SECUREBLACKBOX_LICENSE_KEY");
 
-            ColunasListView.GetColunas(listView1);
+            ColunasListView.GetColunas(lvwDocumentos);
             // Create an instance of a ListView column sorter and assign it 
             // to the ListView control.
             lvwColumnSorter = new ListViewColumnSorter();
             // The sorter must be attached before items are sorted on a column click.
-            this.listView1.ListViewItemSorter = lvwColumnSorter;
+            this.lvwDocumentos.ListViewItemSorter = lvwColumnSorter;
 
 		}
 
-        private void menuIncluirCliente_Click(object sender, System.EventArgs e)
+        private void menuAssinarDocumentos_Click(object sender, System.EventArgs e)
         {
             AssinaDocumentos();
         }
@@ -171,42 +171,42 @@ namespace AssinaSeldetiaWEB
         }
         #endregion
 
-        private void toolBarPrincipal_ButtonClick_1(object sender, ToolBarButtonClickEventArgs e)
+        private void toolBarPrincipal_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
 
-            if (e.Button == toolBarButton3)
+            if (e.Button == toolBarErros)
             {
                 ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela.Erros);
             }
-            if (e.Button == toolBarButton1)
+            if (e.Button == toolBarUltimaExecucao)
             {
                 ExibirLogDeExecucao();
             }
-            if (e.Button == toolBarButton2)
+            if (e.Button == toolBarDocumentosAssinados)
             {
                 ExibirLogDeAssinaturas(frmAbrirLog.tipoJanela.Assinados);
             }
-            if (e.Button == toolBarButton4)
+            if (e.Button == toolBarAtualizarLista)
             {
                 AbreFiltro();
             }
-            if (e.Button == toolBarButton5)
+            if (e.Button == toolBarConfiguracao)
             {
                 ConfiguraSistema();
             }
-            if (e.Button == toolBarButton8)
+            if (e.Button == toolBarAssinarEnviar)
             {
                 AssinaDocumentos();
             }
-            if (e.Button == toolBarButton6)
+            if (e.Button == toolBarBaixarParaAssinar)
             {
                 BaixarDocumentos();
             }
-            if (e.Button == toolBarButton10)
+            if (e.Button == toolBarFechar)
             {
                 CloseForm();
             }
-            if (e.Button == toolBarButton7)
+            if (e.Button == toolBarExcluirArquivo)
             {
                 ExcluirArquivo();
             }
@@ -222,7 +222,7 @@ namespace AssinaSeldetiaWEB
             }
             if (MessageBox.Show("Os documentos selecionados serão excluidos confirma ?", "Atenção", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.OK)
             {
-                foreach (ListViewItem item in listView1.Items)
+                foreach (ListViewItem item in lvwDocumentos.Items)
                 {
                     if (item.Checked)
                     {
@@ -263,12 +263,12 @@ namespace AssinaSeldetiaWEB
             // loaded.
             VerificaConfiguração();
 
-            listView1.CheckBoxes = true;
+            lvwDocumentos.CheckBoxes = true;
 
-            ColunasListView.GetColunas(listView1);
+            ColunasListView.GetColunas(lvwDocumentos);
 
             lvwColumnSorter = new ListViewColumnSorter();
-            listView1.ListViewItemSorter = lvwColumnSorter;
+            lvwDocumentos.ListViewItemSorter = lvwColumnSorter;
 
 
             MostraTituloJanela();
@@ -278,12 +278,12 @@ namespace AssinaSeldetiaWEB
             // shown.
             if (TotalItensBaixados() == 0)
             {
-                toolBarButton7.Enabled = false;
+                toolBarExcluirArquivo.Enabled = false;
 
             }
             else
             {
-                toolBarButton7.Enabled = true;
+                toolBarExcluirArquivo.Enabled = true;
             }
         }
 
@@ -306,7 +306,7 @@ namespace AssinaSeldetiaWEB
 
                 waitFormDownload = new frmAssinaDocumentos();
                 waitFormDownload.lblProcessName.Text = "Aguarde...";
-                waitFormDownload.ListaDocumentos = listView1;
+                waitFormDownload.ListaDocumentos = lvwDocumentos;
                 // The worker starts before ShowDialog because ShowDialog blocks until
                 // RunWorkerCompleted closes the dialog.
                 bwDownloadToSign.RunWorkerAsync(waitFormDownload);
@@ -340,7 +340,7 @@ namespace AssinaSeldetiaWEB
         {
             int iTotal = 0;
 
-            foreach (ListViewItem lDocs in listView1.Items)
+            foreach (ListViewItem lDocs in lvwDocumentos.Items)
             {
                 if (lDocs.Checked)
                 {
@@ -402,7 +402,7 @@ namespace AssinaSeldetiaWEB
                 AssinaSeldetiaWEBCore.DAO.LoginInfo iLogin = frmPrincipal.GetInstance().LoginAtivo;
 
                 BuscarLaudos BuscarLaudos = new BuscarLaudos();
-                BuscarLaudos.lvwItems = frmPrincipal.GetInstance().listView1;
+                BuscarLaudos.lvwItems = frmPrincipal.GetInstance().lvwDocumentos;
                 BuscarLaudos.LoginAtivo = iLogin;
                 BuscarLaudos.LabelStatus = screen.lblStatus;
                 BuscarLaudos.ProgressStatus = screen.ProgressBarDoWork;
@@ -491,7 +491,7 @@ namespace AssinaSeldetiaWEB
                 }
 
                 string vstrError = "";
-                string vstrUsername = frmPrincipal.GetInstance().LoginAtivo.Cripto;
+                string vstrCripto = frmPrincipal.GetInstance().LoginAtivo.Cripto;
                 // A store lookup that finds no match returns an empty certificate. Its missing
                 // common name stops the flow here.
                 if (xCert.SubjectName.CommonName == null)
@@ -504,7 +504,7 @@ namespace AssinaSeldetiaWEB
                     // The service must accept the certificate's common name as a signer for this
                     // client before any document is signed. A refusal is raised and shown by the
                     // catch below.
-                    if (!ws.GetInstance(cinfo.Id).ValidaAssinanteDoCliente(vstrUsername, xCert.SubjectName.CommonName, ref vstrError))
+                    if (!ws.GetInstance(cinfo.Id).ValidaAssinanteDoCliente(vstrCripto, xCert.SubjectName.CommonName, ref vstrError))
                     {
                         throw new System.Exception(Configuracoes.trataErro(vstrError));
                     }
@@ -515,7 +515,7 @@ namespace AssinaSeldetiaWEB
 
                 waitFormAssina = new frmAssinaDocumentos();
                 waitFormAssina.lblProcessName.Text = "Aguarde...";
-                waitFormAssina.ListaDocumentos = listView1;
+                waitFormAssina.ListaDocumentos = lvwDocumentos;
                 waitFormAssina.Certificado = xCert;   
                 waitFormAssina.CertificadoPFX =CertificadoPFX;
                 waitFormAssina.SenhaCertificadoPFX =PassCert;
@@ -603,7 +603,7 @@ namespace AssinaSeldetiaWEB
         {
             RefreshSystemCertificateList();
 
-            TElX509Certificate xCerta = new TElX509Certificate();
+            TElX509Certificate xCert = new TElX509Certificate();
 
             if (tipoCert == "PFX")
             {
@@ -622,23 +622,23 @@ namespace AssinaSeldetiaWEB
                 System.IO.FileStream vstrmBuffer = new System.IO.FileStream(nomeCert, System.IO.FileMode.Open);
                 try
                 {
-                    int vlngBuffer = TElX509Certificate.DetectCertFileFormat(vstrmBuffer);
+                    int vintFormato = TElX509Certificate.DetectCertFileFormat(vstrmBuffer);
                     // Format detection reads from the stream, so it is rewound before the loader
                     // reads it again from the start.
                     vstrmBuffer.Position = 0;
-                    switch (vlngBuffer)
+                    switch (vintFormato)
                     {
                         // The detected format picks the loader: 1 loads without a password, 2 as
                         // PEM and 3 as PFX, both with the typed password. Any other value is
                         // rejected.
                         case 1:
-                            xCerta.LoadFromStream(vstrmBuffer, 0);
+                            xCert.LoadFromStream(vstrmBuffer, 0);
                             break;
                         case 2:
-                            xCerta.LoadFromStreamPEM(vstrmBuffer, PassCert, 0);
+                            xCert.LoadFromStreamPEM(vstrmBuffer, PassCert, 0);
                             break;
                         case 3:
-                            xCerta.LoadFromStreamPFX(vstrmBuffer, PassCert, 0);
+                            xCert.LoadFromStreamPFX(vstrmBuffer, PassCert, 0);
                             break;
                         default:
                             throw new System.Exception("Não foi possivel carregar o certificado");
@@ -663,12 +663,12 @@ namespace AssinaSeldetiaWEB
                 {
                     if (this.SystemStore.get_Certificates(i).SubjectName.CommonName == nomeCert)
                     {
-                        xCerta = this.SystemStore.get_Certificates(i);
+                        xCert = this.SystemStore.get_Certificates(i);
                         break;
                     }
                 }
             }
-            return xCerta;
+            return xCert;
         }
 
 
@@ -709,7 +709,7 @@ namespace AssinaSeldetiaWEB
             try
             {
                 // The current date range and document code are captured when the worker starts.
-                CarregaArquivos CarregaArquivos = new CarregaArquivos(LoginAtivo, listView1, lblNumDocs, (Label)e.Argument, dtInicio, dtFim, CodigoDocumento);
+                CarregaArquivos CarregaArquivos = new CarregaArquivos(LoginAtivo, lvwDocumentos, lblNumDocs, (Label)e.Argument, dtInicio, dtFim, CodigoDocumento);
                 CarregaArquivos.Execute();
             }
             catch (Exception ex)
@@ -729,8 +729,8 @@ namespace AssinaSeldetiaWEB
 
         public void PreparaLViewlog(frmAbrirLog.tipoJanela tipolog)
         {
-            listView1.Items.Clear();
-            listView1.CheckBoxes = false;
+            lvwDocumentos.Items.Clear();
+            lvwDocumentos.CheckBoxes = false;
             ColumnHeader colTipo = new ColumnHeader();
             colTipo.Text = "";
             colTipo.Width = 26;
@@ -751,35 +751,35 @@ namespace AssinaSeldetiaWEB
             // that a log view is active.
             if (tipolog == frmAbrirLog.tipoJanela.Erros)
             {
-                listView1.Tag = "ERRO";
+                lvwDocumentos.Tag = "ERRO";
                 ColumnHeader colMsg = new ColumnHeader();
                 colMsg.Text = "Mensagem Erro";
                 colMsg.Width = 400;
 
                 //Remove as colunas existentes 
-                listView1.Columns.Clear();
+                lvwDocumentos.Columns.Clear();
 
                 //Adiciona as colunas ao listview
-                listView1.Columns.AddRange(new ColumnHeader[] { colTipo, colData, colArquivo, colCert, colMsg });
+                lvwDocumentos.Columns.AddRange(new ColumnHeader[] { colTipo, colData, colArquivo, colCert, colMsg });
                 
             }
             else
             {
-                listView1.Tag = "SIGN";
+                lvwDocumentos.Tag = "SIGN";
                 //Remove as colunas existentes 
-                listView1.Columns.Clear();
+                lvwDocumentos.Columns.Clear();
 
                 //Adiciona as colunas ao listview
-                listView1.Columns.AddRange(new ColumnHeader[] { colTipo, colData, colArquivo, colCert });
+                lvwDocumentos.Columns.AddRange(new ColumnHeader[] { colTipo, colData, colArquivo, colCert });
             }
 
             // A fresh sorter drops the sort state left over from the previous column set.
             lvwColumnSorter = new ListViewColumnSorter();
-            this.listView1.ListViewItemSorter = lvwColumnSorter;
+            this.lvwDocumentos.ListViewItemSorter = lvwColumnSorter;
 
         }
 
-        private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
+        private void lvwDocumentos_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             // The first column is the check-all toggle. Clicking it checks or unchecks every row
             // instead of sorting.
@@ -819,7 +819,7 @@ namespace AssinaSeldetiaWEB
 
             // A column headed "Data" ("Data de Inclusão" in the document list) is compared as
             // dates. Every other column is compared as text.
-            if (listView1.Columns[e.Column].Text.StartsWith("Data"))
+            if (lvwDocumentos.Columns[e.Column].Text.StartsWith("Data"))
             {
                 lvwColumnSorter.SortDataType = ListViewColumnSorter.ColumnDataType.LCDate;
             }
@@ -828,7 +828,7 @@ namespace AssinaSeldetiaWEB
                 lvwColumnSorter.SortDataType = ListViewColumnSorter.ColumnDataType.LCString;
             }
             // Perform the sort with these new sort options.
-            this.listView1.Sort();
+            this.lvwDocumentos.Sort();
             
         }
 
@@ -836,7 +836,7 @@ namespace AssinaSeldetiaWEB
         {
             int iTotal = 0;
 
-            foreach (ListViewItem lDocs in listView1.Items)
+            foreach (ListViewItem lDocs in lvwDocumentos.Items)
             {
                 if (lDocs.Checked)
                     iTotal++;
@@ -913,7 +913,7 @@ namespace AssinaSeldetiaWEB
 
         #endregion
 
-        private void menuItem2_Click_1(object sender, EventArgs e)
+        private void menuConfigurar_Click(object sender, EventArgs e)
         {
             ConfiguraSistema();
         }
@@ -933,46 +933,46 @@ namespace AssinaSeldetiaWEB
         {
             // The header image index records the toggle state: 0 means all rows were checked, so
             // the next click unchecks them.
-            if (listView1.Columns[0].ImageIndex == 0)
+            if (lvwDocumentos.Columns[0].ImageIndex == 0)
             {
-                listView1.Columns[0].ImageIndex = 1;
+                lvwDocumentos.Columns[0].ImageIndex = 1;
                 MarcarItens(false);
                 return;
             }
 
-            listView1.Columns[0].ImageIndex = 0;
+            lvwDocumentos.Columns[0].ImageIndex = 0;
             MarcarItens(true);
             
         }
 
         private void MarcarItens(bool todos)
         {
-            foreach (ListViewItem lview in listView1.Items)
+            foreach (ListViewItem lview in lvwDocumentos.Items)
             {
                 lview.Checked = todos;
             }
         }
 
-        private void listView1_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
+        private void lvwDocumentos_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
         {
             // The check-all column keeps its width, so its header icon stays fully visible.
             if (e.ColumnIndex == 0)
             {
                 e.Cancel = true;
-                e.NewWidth = listView1.Columns[e.ColumnIndex].Width;
+                e.NewWidth = lvwDocumentos.Columns[e.ColumnIndex].Width;
             }
 
         }
 
-        private void listView1_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void lvwDocumentos_MouseDoubleClick(object sender, MouseEventArgs e)
         {         
             // An empty Tag marks the document view. The log views set "ERRO" or "SIGN", and
             // double-click does nothing there.
-            if (listView1.Tag.ToString() == "")
+            if (lvwDocumentos.Tag.ToString() == "")
             {
                 try
                 {
-                    ListViewItem itemexec = listView1.GetItemAt(e.X, e.Y);
+                    ListViewItem itemexec = lvwDocumentos.GetItemAt(e.X, e.Y);
 
                     if (e.Button == MouseButtons.Left)
                     {
@@ -1016,13 +1016,13 @@ namespace AssinaSeldetiaWEB
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmPrincipal));
             this.menuPrincipal = new System.Windows.Forms.MainMenu(this.components);
             this.menuSistema = new System.Windows.Forms.MenuItem();
-            this.menuCadastrar = new System.Windows.Forms.MenuItem();
+            this.menuAssinarDocumentos = new System.Windows.Forms.MenuItem();
             this.menuAlterarSenha = new System.Windows.Forms.MenuItem();
             this.menuSeparator2 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.menuConfigurar = new System.Windows.Forms.MenuItem();
+            this.menuSeparator3 = new System.Windows.Forms.MenuItem();
             this.menuFechar = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuExibir = new System.Windows.Forms.MenuItem();
             this.menuUltimaExecucao = new System.Windows.Forms.MenuItem();
             this.menuDocumentosTransacionados = new System.Windows.Forms.MenuItem();
             this.menuErros = new System.Windows.Forms.MenuItem();
@@ -1039,18 +1039,18 @@ namespace AssinaSeldetiaWEB
             this.cmLogErro = new System.Windows.Forms.ContextMenu();
             this.mItemExcluirLogErro = new System.Windows.Forms.MenuItem();
             this.toolBarPrincipal = new System.Windows.Forms.ToolBar();
-            this.toolBarButton1 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton2 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarUltimaExecucao = new System.Windows.Forms.ToolBarButton();
+            this.toolBarDocumentosAssinados = new System.Windows.Forms.ToolBarButton();
+            this.toolBarErros = new System.Windows.Forms.ToolBarButton();
             this.toolBarSeparator1 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton7 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton4 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton5 = new System.Windows.Forms.ToolBarButton();
+            this.toolBarExcluirArquivo = new System.Windows.Forms.ToolBarButton();
+            this.toolBarAtualizarLista = new System.Windows.Forms.ToolBarButton();
+            this.toolBarConfiguracao = new System.Windows.Forms.ToolBarButton();
             this.toolBarSeparator2 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton6 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton8 = new System.Windows.Forms.ToolBarButton();
-            this.toolBarButton10 = new System.Windows.Forms.ToolBarButton();
-            this.listView1 = new System.Windows.Forms.ListView();
+            this.toolBarBaixarParaAssinar = new System.Windows.Forms.ToolBarButton();
+            this.toolBarAssinarEnviar = new System.Windows.Forms.ToolBarButton();
+            this.toolBarFechar = new System.Windows.Forms.ToolBarButton();
+            this.lvwDocumentos = new System.Windows.Forms.ListView();
             this.imageList2 = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
             // 
@@ -1058,26 +1058,26 @@ namespace AssinaSeldetiaWEB
             // 
             this.menuPrincipal.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuSistema,
-            this.menuItem1,
+            this.menuExibir,
             this.menuAjuda});
             // 
             // menuSistema
             // 
             this.menuSistema.Index = 0;
             this.menuSistema.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuCadastrar,
+            this.menuAssinarDocumentos,
             this.menuAlterarSenha,
             this.menuSeparator2,
-            this.menuItem2,
-            this.menuItem3,
+            this.menuConfigurar,
+            this.menuSeparator3,
             this.menuFechar});
             this.menuSistema.Text = "&Sistema";
             // 
-            // menuCadastrar
+            // menuAssinarDocumentos
             // 
-            this.menuCadastrar.Index = 0;
-            this.menuCadastrar.Text = "&Assinar Documentos";
-            this.menuCadastrar.Click += new System.EventHandler(this.menuIncluirCliente_Click);
+            this.menuAssinarDocumentos.Index = 0;
+            this.menuAssinarDocumentos.Text = "&Assinar Documentos";
+            this.menuAssinarDocumentos.Click += new System.EventHandler(this.menuAssinarDocumentos_Click);
             // 
             // menuAlterarSenha
             // 
@@ -1090,16 +1090,16 @@ namespace AssinaSeldetiaWEB
             this.menuSeparator2.Index = 2;
             this.menuSeparator2.Text = "-";
             // 
-            // menuItem2
+            // menuConfigurar
             // 
-            this.menuItem2.Index = 3;
-            this.menuItem2.Text = "&Configurar";
-            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click_1);
+            this.menuConfigurar.Index = 3;
+            this.menuConfigurar.Text = "&Configurar";
+            this.menuConfigurar.Click += new System.EventHandler(this.menuConfigurar_Click);
             // 
-            // menuItem3
+            // menuSeparator3
             // 
-            this.menuItem3.Index = 4;
-            this.menuItem3.Text = "-";
+            this.menuSeparator3.Index = 4;
+            this.menuSeparator3.Text = "-";
             // 
             // menuFechar
             // 
@@ -1108,14 +1108,14 @@ namespace AssinaSeldetiaWEB
             this.menuFechar.Text = "&Fechar";
             this.menuFechar.Click += new System.EventHandler(this.menuFechar_Click);
             // 
-            // menuItem1
+            // menuExibir
             // 
-            this.menuItem1.Index = 1;
-            this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuExibir.Index = 1;
+            this.menuExibir.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuUltimaExecucao,
             this.menuDocumentosTransacionados,
             this.menuErros});
-            this.menuItem1.Text = "&Exibir";
+            this.menuExibir.Text = "&Exibir";
             // 
             // menuUltimaExecucao
             // 
@@ -1226,17 +1226,17 @@ namespace AssinaSeldetiaWEB
             this.toolBarPrincipal.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
             this.toolBarPrincipal.AutoSize = false;
             this.toolBarPrincipal.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
-            this.toolBarButton1,
-            this.toolBarButton2,
-            this.toolBarButton3,
+            this.toolBarUltimaExecucao,
+            this.toolBarDocumentosAssinados,
+            this.toolBarErros,
             this.toolBarSeparator1,
-            this.toolBarButton7,
-            this.toolBarButton4,
-            this.toolBarButton5,
+            this.toolBarExcluirArquivo,
+            this.toolBarAtualizarLista,
+            this.toolBarConfiguracao,
             this.toolBarSeparator2,
-            this.toolBarButton6,
-            this.toolBarButton8,
-            this.toolBarButton10});
+            this.toolBarBaixarParaAssinar,
+            this.toolBarAssinarEnviar,
+            this.toolBarFechar});
             this.toolBarPrincipal.ButtonSize = new System.Drawing.Size(38, 39);
             this.toolBarPrincipal.DropDownArrows = true;
             this.toolBarPrincipal.ImageList = this.ImageList1;
@@ -1245,93 +1245,93 @@ namespace AssinaSeldetiaWEB
             this.toolBarPrincipal.ShowToolTips = true;
             this.toolBarPrincipal.Size = new System.Drawing.Size(1420, 38);
             this.toolBarPrincipal.TabIndex = 3;
-            this.toolBarPrincipal.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarPrincipal_ButtonClick_1);
+            this.toolBarPrincipal.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarPrincipal_ButtonClick);
             // 
-            // toolBarButton1
+            // toolBarUltimaExecucao
             // 
-            this.toolBarButton1.ImageIndex = 0;
-            this.toolBarButton1.Name = "toolBarButton1";
-            this.toolBarButton1.ToolTipText = "Exibir Última Execução";
+            this.toolBarUltimaExecucao.ImageIndex = 0;
+            this.toolBarUltimaExecucao.Name = "toolBarUltimaExecucao";
+            this.toolBarUltimaExecucao.ToolTipText = "Exibir Última Execução";
             // 
-            // toolBarButton2
+            // toolBarDocumentosAssinados
             // 
-            this.toolBarButton2.ImageIndex = 1;
-            this.toolBarButton2.Name = "toolBarButton2";
-            this.toolBarButton2.ToolTipText = "Exibir Documentos Assinados";
+            this.toolBarDocumentosAssinados.ImageIndex = 1;
+            this.toolBarDocumentosAssinados.Name = "toolBarDocumentosAssinados";
+            this.toolBarDocumentosAssinados.ToolTipText = "Exibir Documentos Assinados";
             // 
-            // toolBarButton3
+            // toolBarErros
             // 
-            this.toolBarButton3.ImageIndex = 2;
-            this.toolBarButton3.Name = "toolBarButton3";
-            this.toolBarButton3.ToolTipText = "Exibir Erros";
+            this.toolBarErros.ImageIndex = 2;
+            this.toolBarErros.Name = "toolBarErros";
+            this.toolBarErros.ToolTipText = "Exibir Erros";
             // 
             // toolBarSeparator1
             // 
             this.toolBarSeparator1.Name = "toolBarSeparator1";
             this.toolBarSeparator1.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
             // 
-            // toolBarButton7
+            // toolBarExcluirArquivo
             // 
-            this.toolBarButton7.ImageIndex = 10;
-            this.toolBarButton7.Name = "toolBarButton7";
-            this.toolBarButton7.ToolTipText = "Excluir Arquivo";
+            this.toolBarExcluirArquivo.ImageIndex = 10;
+            this.toolBarExcluirArquivo.Name = "toolBarExcluirArquivo";
+            this.toolBarExcluirArquivo.ToolTipText = "Excluir Arquivo";
             // 
-            // toolBarButton4
+            // toolBarAtualizarLista
             // 
-            this.toolBarButton4.ImageIndex = 3;
-            this.toolBarButton4.Name = "toolBarButton4";
-            this.toolBarButton4.ToolTipText = "Atualizar Lista de Documentos";
+            this.toolBarAtualizarLista.ImageIndex = 3;
+            this.toolBarAtualizarLista.Name = "toolBarAtualizarLista";
+            this.toolBarAtualizarLista.ToolTipText = "Atualizar Lista de Documentos";
             // 
-            // toolBarButton5
+            // toolBarConfiguracao
             // 
-            this.toolBarButton5.ImageIndex = 4;
-            this.toolBarButton5.Name = "toolBarButton5";
-            this.toolBarButton5.ToolTipText = "Configuração do Sistema";
+            this.toolBarConfiguracao.ImageIndex = 4;
+            this.toolBarConfiguracao.Name = "toolBarConfiguracao";
+            this.toolBarConfiguracao.ToolTipText = "Configuração do Sistema";
             // 
             // toolBarSeparator2
             // 
             this.toolBarSeparator2.Name = "toolBarSeparator2";
             this.toolBarSeparator2.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
             // 
-            // toolBarButton6
+            // toolBarBaixarParaAssinar
             // 
-            this.toolBarButton6.ImageIndex = 9;
-            this.toolBarButton6.Name = "toolBarButton6";
-            this.toolBarButton6.ToolTipText = "Baixar para Assinar";
+            this.toolBarBaixarParaAssinar.ImageIndex = 9;
+            this.toolBarBaixarParaAssinar.Name = "toolBarBaixarParaAssinar";
+            this.toolBarBaixarParaAssinar.ToolTipText = "Baixar para Assinar";
             // 
-            // toolBarButton8
+            // toolBarAssinarEnviar
             // 
-            this.toolBarButton8.ImageIndex = 6;
-            this.toolBarButton8.Name = "toolBarButton8";
-            this.toolBarButton8.ToolTipText = "Assinar e Enviar";
+            this.toolBarAssinarEnviar.ImageIndex = 6;
+            this.toolBarAssinarEnviar.Name = "toolBarAssinarEnviar";
+            this.toolBarAssinarEnviar.ToolTipText = "Assinar e Enviar";
             // 
-            // toolBarButton10
+            // toolBarFechar
             // 
-            this.toolBarButton10.ImageIndex = 8;
-            this.toolBarButton10.Name = "toolBarButton10";
-            this.toolBarButton10.ToolTipText = "Fechar";
+            this.toolBarFechar.ImageIndex = 8;
+            this.toolBarFechar.Name = "toolBarFechar";
+            this.toolBarFechar.ToolTipText = "Fechar";
             // 
-            // listView1
+            // lvwDocumentos
             // 
-            this.listView1.AllowColumnReorder = true;
-            this.listView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.lvwDocumentos.AllowColumnReorder = true;
+            this.lvwDocumentos.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.listView1.BackColor = System.Drawing.Color.Gainsboro;
-            this.listView1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.listView1.CheckBoxes = true;
-            this.listView1.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.listView1.FullRowSelect = true;
-            this.listView1.GridLines = true;
-            this.listView1.Location = new System.Drawing.Point(8, 68);
-            this.listView1.Name = "listView1";
-            this.listView1.Size = new System.Drawing.Size(1403, 618);
-            this.listView1.TabIndex = 4;
-            this.listView1.UseCompatibleStateImageBehavior = false;
-            this.listView1.View = System.Windows.Forms.View.Details;
-            this.listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listView1_ColumnClick);
-            this.listView1.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.listView1_ColumnWidthChanging);
-            this.listView1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listView1_MouseDoubleClick);
+            this.lvwDocumentos.BackColor = System.Drawing.Color.Gainsboro;
+            this.lvwDocumentos.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.lvwDocumentos.CheckBoxes = true;
+            this.lvwDocumentos.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lvwDocumentos.FullRowSelect = true;
+            this.lvwDocumentos.GridLines = true;
+            this.lvwDocumentos.Location = new System.Drawing.Point(8, 68);
+            this.lvwDocumentos.Name = "lvwDocumentos";
+            this.lvwDocumentos.Size = new System.Drawing.Size(1403, 618);
+            this.lvwDocumentos.TabIndex = 4;
+            this.lvwDocumentos.UseCompatibleStateImageBehavior = false;
+            this.lvwDocumentos.View = System.Windows.Forms.View.Details;
+            this.lvwDocumentos.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvwDocumentos_ColumnClick);
+            this.lvwDocumentos.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.lvwDocumentos_ColumnWidthChanging);
+            this.lvwDocumentos.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lvwDocumentos_MouseDoubleClick);
             // 
             // imageList2
             // 
@@ -1346,7 +1346,7 @@ namespace AssinaSeldetiaWEB
             this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(224)))), ((int)(((byte)(222)))));
             this.ClientSize = new System.Drawing.Size(1420, 698);
-            this.Controls.Add(this.listView1);
+            this.Controls.Add(this.lvwDocumentos);
             this.Controls.Add(this.toolBarPrincipal);
             this.Controls.Add(this.lblNumDocs);
             this.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -1362,13 +1362,13 @@ namespace AssinaSeldetiaWEB
 
         }
 
-        private ToolBarButton toolBarButton1;
-        private ToolBarButton toolBarButton2;
-        private ToolBarButton toolBarButton8;
+        private ToolBarButton toolBarUltimaExecucao;
+        private ToolBarButton toolBarDocumentosAssinados;
+        private ToolBarButton toolBarAssinarEnviar;
         private ImageList imageList2;
-        private ToolBarButton toolBarButton5;
-        private ToolBarButton toolBarButton6;
-        private ToolBarButton toolBarButton7;
+        private ToolBarButton toolBarConfiguracao;
+        private ToolBarButton toolBarBaixarParaAssinar;
+        private ToolBarButton toolBarExcluirArquivo;
 
 	}
 }

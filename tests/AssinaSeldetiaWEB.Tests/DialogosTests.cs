@@ -98,8 +98,8 @@ namespace AssinaSeldetiaWEB.Tests
 			Executa(p =>
 			{
 				Chama(p, "ExibirLogDeAssinaturas", frmAbrirLog.tipoJanela.Erros);
-				colunas = p.listView1.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray();
-				linhas = p.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToList();
+				colunas = p.lvwDocumentos.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray();
+				linhas = p.lvwDocumentos.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToList();
 			}, f => f.AcceptButton.PerformClick());
 			Assert.Empty(caixas);
 			Assert.Equal("Mensagem Erro", colunas.Last());
@@ -118,7 +118,7 @@ namespace AssinaSeldetiaWEB.Tests
 			Executa(p =>
 			{
 				Chama(p, "AbreFiltro");
-				codigos = p.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).OrderBy(c => c).ToList();
+				codigos = p.lvwDocumentos.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).OrderBy(c => c).ToList();
 			}, f =>
 			{
 				frmFiltroDocumento filtro = f as frmFiltroDocumento;
@@ -179,7 +179,7 @@ namespace AssinaSeldetiaWEB.Tests
 				GC.Collect();
 				GC.WaitForPendingFinalizers();
 				Chama(p, "ListarDocumentos");
-				linhas = p.listView1.Items.Count;
+				linhas = p.lvwDocumentos.Items.Count;
 			}, f =>
 			{
 				if (!(f is frmNovaSenha)) return;
@@ -238,13 +238,13 @@ namespace AssinaSeldetiaWEB.Tests
 			Executa(p =>
 			{
 				p.Show();
-				Chama(p, "listView1_ColumnClick", p.listView1, new ColumnClickEventArgs(0));
-				marcadas.Add(p.listView1.Items.Cast<ListViewItem>().All(i => i.Checked));
-				Chama(p, "listView1_ColumnClick", p.listView1, new ColumnClickEventArgs(0));
-				marcadas.Add(p.listView1.Items.Cast<ListViewItem>().Any(i => i.Checked));
+				Chama(p, "lvwDocumentos_ColumnClick", p.lvwDocumentos, new ColumnClickEventArgs(0));
+				marcadas.Add(p.lvwDocumentos.Items.Cast<ListViewItem>().All(i => i.Checked));
+				Chama(p, "lvwDocumentos_ColumnClick", p.lvwDocumentos, new ColumnClickEventArgs(0));
+				marcadas.Add(p.lvwDocumentos.Items.Cast<ListViewItem>().Any(i => i.Checked));
 				Chama(p, "AbreFiltro");
-				Chama(p, "listView1_ColumnClick", p.listView1, new ColumnClickEventArgs(4));
-				datas = p.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToList();
+				Chama(p, "lvwDocumentos_ColumnClick", p.lvwDocumentos, new ColumnClickEventArgs(4));
+				datas = p.lvwDocumentos.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToList();
 				p.FormClosed += (s, e) => fechada = true;
 				Chama(p, "CloseForm");
 			}, f =>
@@ -273,7 +273,7 @@ namespace AssinaSeldetiaWEB.Tests
 			Executa(p =>
 			{
 				p.Show();
-				p.listView1.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "L1001").Checked = true;
+				p.lvwDocumentos.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "L1001").Checked = true;
 				Chama(p, "ExcluirArquivo");
 			}, f => { });
 			Assert.False(File.Exists(pdf));
