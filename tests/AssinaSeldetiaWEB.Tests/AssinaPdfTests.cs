@@ -12,7 +12,7 @@ using Xunit;
 namespace AssinaSeldetiaWEB.Tests
 {
 	/// <summary>
-	/// AssinaPDF_PAdES (job 5's signing) with the test PKI's signer; the timestamp comes from the web-service
+	/// AssinaPDF_PAdES (the signing before the upload) with the test PKI's signer; the timestamp comes from the web-service
 	/// stand-in's Carimbo.ashx. The signed files are checked with poppler's pdfsig.
 	/// </summary>
 	public class AssinaPdfTests

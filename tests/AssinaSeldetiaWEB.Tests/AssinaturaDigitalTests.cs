@@ -10,7 +10,7 @@ using Xunit;
 
 namespace AssinaSeldetiaWEB.Tests
 {
-	/// <summary>Job 15: AssinaturaDigital.Assinar signs SL_TEXTO (XAdES, enveloped) with the test PKI's certificate or a key file.</summary>
+	/// <summary>AssinaturaDigital.Assinar signs SL_TEXTO (XAdES, enveloped) with the test PKI's certificate or a key file.</summary>
 	public class AssinaturaDigitalTests
 	{
 		private const string XADES = "http://uri.etsi.org/01903/v1.3.2#";
