@@ -364,20 +364,20 @@ namespace AssinaSeldetiaWEB
                 {
                     // Only rows whose sixth column reads "OK!" have a downloaded PDF, so any other
                     // checked row is left out of signing and upload.
-                    if (item.SubItems[5].Text.ToString() == "OK!")
+                    if (item.SubItems[5].Text == "OK!")
                     {
                         AssinaSeldetiaWEBCore.DAO.DocumentoDTO dt = new AssinaSeldetiaWEBCore.DAO.DocumentoDTO();
                         // Rows are read by position: 1 service code, 2 document code, 3 title, 4
                         // inclusion date, 5 status. Reordering the columns built by
                         // ColunasListView changes what lands in each field.
                         dt.Cliente = this._loginAtivo.Chave;
-                        dt.CodigoDocumento = item.SubItems[2].Text.ToString();
-                        dt.DataInclusao = Conversor.ConverterParaData(item.SubItems[4].Text.ToString());                        
-                        dt.CodigoServico = item.SubItems[1].Text.ToString();
+                        dt.CodigoDocumento = item.SubItems[2].Text;
+                        dt.DataInclusao = Conversor.ConverterParaData(item.SubItems[4].Text);                        
+                        dt.CodigoServico = item.SubItems[1].Text;
                         // The row Tag holds the document id as text and must parse as a long, or
                         // the whole batch fails.
                         dt.IdDocumento = long.Parse(item.Tag.ToString());
-                        dt.Titulo = item.SubItems[3].Text.ToString();
+                        dt.Titulo = item.SubItems[3].Text;
                         
                         ldoc.Add(dt);
                     }
@@ -977,9 +977,9 @@ namespace AssinaSeldetiaWEB
                     if (e.Button == MouseButtons.Left)
                     {
                         // Only rows marked "OK!" have a local file to open.
-                        if (itemexec.SubItems[5].Text.ToString() == "OK!")
+                        if (itemexec.SubItems[5].Text == "OK!")
                         {                            
-                            String vcodigoDocumento = itemexec.SubItems[2].Text.ToString();
+                            String vcodigoDocumento = itemexec.SubItems[2].Text;
 
                             FileInfo fInfo = new FileInfo(Configuracoes.GetPathTempdir() + vcodigoDocumento + ".PDF");
 

@@ -217,7 +217,7 @@ namespace AssinaSeldetiaWEBCore.Services
         {
             try
             {
-                string codigoDocumento = doc.CodigoDocumento.ToString();
+                string codigoDocumento = doc.CodigoDocumento;
 
                 if (codigoDocumento.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
                 {
@@ -285,11 +285,11 @@ namespace AssinaSeldetiaWEBCore.Services
                     DocumentoDTO doc = new DocumentoDTO();
 
                     doc.Cliente = _loginAtivo.Chave;
-                    doc.CodigoDocumento = it.SubItems[2].Text.ToString();
-                    doc.DataInclusao = Conversor.ConverterParaData(it.SubItems[4].Text.ToString());
-                    doc.CodigoServico = it.SubItems[1].Text.ToString();
+                    doc.CodigoDocumento = it.SubItems[2].Text;
+                    doc.DataInclusao = Conversor.ConverterParaData(it.SubItems[4].Text);
+                    doc.CodigoServico = it.SubItems[1].Text;
                     doc.IdDocumento = long.Parse(it.Tag.ToString());
-                    doc.Titulo = it.SubItems[3].Text.ToString();
+                    doc.Titulo = it.SubItems[3].Text;
 
                     lista.Add(doc);
                 }
